@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace Games.Differences
+{
+	[System.Serializable]
+	public class DifferenceConfigs 
+	{
+		public DifferenceConfigs()
+		{
+
+		}
+	}
+}

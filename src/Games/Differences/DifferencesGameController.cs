@@ -1,0 +1,114 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+namespace Games.Differences
+{
+	public class DifferencesGameController : AbstractGameController<DifferencesGameController, DifferenceConfigs>
+	{
+		[SerializeField] private Transform leftImagePivot;
+		[SerializeField] private Transform rightImagePivot;
+
+		private DifferenceImageController leftImage;
+		private DifferenceImageController rightImage;
+
+		private float totalDifferencesCount;
+
+		private List<DifferencesObject> totalDifferences = new List<DifferencesObject>();
+
+		[SerializeField] private int brokesCount = 3;
+
+		private static string LoadPath = "MiniGames/Differences";
+
+		/// <summary>
+		/// This game has no config file.
+		/// </summary>
+		protected override DifferenceConfigs LoadMiniGameConfig()
+		{
+			return null;
+		}
+
+		protected override void OnInitGame()
+		{
+			Debug.Log("Differences: init game");
+			// The left and right images are picked separately, yet OnStartGame pairs their
+			// differences by index, so both prefabs need matching lists.
+			var prefabs = Resources.LoadAll<GameObject>(LoadPath).ToList();
+			GameObject roomObj = Instantiate(prefabs.GetRandomItem());
+			roomObj.transform.parent = leftImagePivot;
+			roomObj.transform.localPosition = Vector3.zero;
+			leftImage = roomObj.GetComponent<DifferenceImageController>();
+
+			GameObject roomObj2 = Instantiate(prefabs.GetRandomItem());
+			roomObj2.transform.parent = rightImagePivot;
+			roomObj2.transform.localPosition = Vector3.zero;
+			rightImage = roomObj2.GetComponent<DifferenceImageController>();
+		}
+
+		protected override void OnStartGame()
+		{
+			Debug.Log("Differences: start game");
+
+			var leftOriginalDifferences = leftImage.Differences.Select(obj => obj).ToList();
+			var rightOriginalDifferences = rightImage.Differences.Select(obj => obj).ToList();
+
+			// Takes brokesCount random pairs as real differences; the images need at least this
+			// many entries. The field is used up here, so a restart would add none.
+			while (brokesCount > 0)
+			{
+				var i = Random.Range(0, leftOriginalDifferences.Count);
+				var num = leftOriginalDifferences[i].Enable();
+				rightOriginalDifferences[i].SpawnDifference(num);
+
+				// Links each pair so that tapping either side marks both as found.
+				leftOriginalDifferences[i].TrackedDifference = rightOriginalDifferences[i];
+				rightOriginalDifferences[i].TrackedDifference = leftOriginalDifferences[i];
+				totalDifferences.Add(leftOriginalDifferences[i]);
+				totalDifferences.Add(rightOriginalDifferences[i]);
+
+				leftOriginalDifferences[i].Subscribe();
+				rightOriginalDifferences[i].Subscribe();
+
+				leftOriginalDifferences.RemoveAt(i);
+				rightOriginalDifferences.RemoveAt(i);
+				brokesCount--;
+			}
+
+			// Every other pair gets the same variant on both sides, so they look identical.
+			while (leftOriginalDifferences.Any())
+			{
+				var num = leftOriginalDifferences[0].Enable();
+				rightOriginalDifferences[0].SpawnSimilar(num);
+				leftOriginalDifferences.RemoveAt(0);
+				rightOriginalDifferences.RemoveAt(0);
+			}
+
+			// Counts both sides of each pair; with 3 pairs this is 6, and one tap adds 2/6 to
+			// Progress.
+			totalDifferencesCount = totalDifferences.Count;
+		}
+
+		protected override void OnEndGame()
+		{
+			base.OnEndGame();
+		}
+
+		public void OnDifferenceFound(DifferencesObject difference)
+		{
+			var effect = Instantiate(_effects[0].GetComponent<ParticleSystem>());
+			effect.Stop();
+			effect.transform.position = new Vector3(difference.FoundObj.position.x, difference.FoundObj.position.y, effect.transform.position.z);
+			effect.Play();
+			Destroy(effect.gameObject, 2);
+
+			SoundItemManager.PlaySound("game findfixie fixik_found");
+			totalDifferences.Remove(difference);
+			// The divisor is a float, so the increment is not truncated by integer division.
+			Progress += 1/totalDifferencesCount;
+			if (!totalDifferences.Any())
+			{
+				StateController.ChangeGameState(GameStates.end);
+			}
+		}
+	}
+}

@@ -1,0 +1,103 @@
+using System.Collections.Generic;
+using System.Linq;
+
+using UnityEngine;
+
+namespace Games.Faces
+{
+    /// <summary>
+    /// Deals the face cards for each round and shows the target face.
+    /// </summary>
+    public sealed class FacesTabel : CardGameTable<FacesTabel>
+    {
+        [SerializeField]
+        private List<GameObject> _cardsData = new List<GameObject>();
+
+        [SerializeField]
+        private Transform _targerFaceParent;
+
+        private GameObject _currentTarget;
+
+        protected override void Start()
+        {
+            _cardOffset = new Vector2(FacesCard.DefaultScale.x / 4f, FacesCard.DefaultScale.x / 4f);
+            // The table width follows the camera's screen extents; the height is fixed at 11.5.
+            _tableScaleUnit = (Vector2)new Vector3(SceneController<FacesGameController>.Instance.GameCamera.ScreenExtents.size.x, 11.5f);
+        }
+
+        public int InitGameLevel(FacesLevelConfig level)
+        {
+            var _targetFaceId = InitCards(level);
+            RefreshTableScale(level.TableScale, FacesCard.DefaultScale, 1.5f);
+            InitTarget(_targetFaceId);
+            return _targetFaceId;
+        }
+
+        /// <summary>
+        /// Face ids come in pairs, 2k and 2k+1, drawn from pool index k. The target is always the
+        /// even one.
+        /// </summary>
+        int InitCards(FacesLevelConfig level)
+        {
+            // Cards left over from a larger previous layout are destroyed at random.
+            while (_cards.Count > level.TableScale.x * level.TableScale.y)
+            {
+                DestroyCard(_cards.GetRandomItem());
+            }
+
+            var _availableIds = new List<int>(_cardsIds);
+            // A do-while always removes at least one id, even when the pool is already small
+            // enough.
+            do
+            {
+                _availableIds.RemoveRandomItem();
+
+            } while (_availableIds.Count > level.DiffrentQuamedorCount);
+
+            int _deckId = 0;
+
+            var _randFixieId = _availableIds.RemoveRandomItem() * 2;
+
+            InitCard(_randFixieId, _deckId++);
+
+            for (int i = 0; i < level.SelfCopiesCount; i++)
+                InitCard(_randFixieId + 1, _deckId++);
+
+
+            // Example: a 3x3 table with 2 self copies runs i from 4 to 9, giving 6 more cards, 9
+            // in total. The fillers can repeat the target's own pair.
+            for (int i = level.SelfCopiesCount + 2; i <= Mathf.Max(_cards.Count, level.TableScale.x * level.TableScale.y); i++)
+            {
+                var _otherFixieId = _availableIds.GetRandomItem() * 2;
+                InitCard(_otherFixieId + Random.Range(0, 2), _deckId++);
+            }
+
+            InitCardsPos(level.TableScale, FacesCard.DefaultScale);
+
+            return _randFixieId;
+        }
+
+        void InitTarget(int targetId)
+        {
+            if (_currentTarget != null)
+                Destroy(_currentTarget);
+            _currentTarget = Instantiate(GetFace(targetId));
+            _currentTarget.transform.parent = _targerFaceParent;
+            _currentTarget.transform.localPosition = Vector3.zero;
+            _currentTarget.transform.localScale = Vector3.one;
+        }
+
+        public void HideCards()
+        {
+            _cards.ForEach(a => (a as FacesCard).HideCard());
+        }
+
+        public GameObject GetFace(int id)
+        {
+            return _cardsData[id];
+        }
+    }
+
+    
+
+}

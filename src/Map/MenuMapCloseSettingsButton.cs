@@ -1,0 +1,11 @@
+namespace Map
+{
+    public class MenuMapCloseSettingsButton : AbstractButton
+    {
+        protected override void ButtonAction()
+        {
+            // Calls the MenuMapController singleton, so that controller must be in the scene.
+            MenuMapController.Instance.CloseSettings();
+        }
+    }
+}

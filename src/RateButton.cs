@@ -1,0 +1,7 @@
+public class RateButton : AbstractButton
+{
+    protected override void ButtonAction()
+    {
+        SingletonMonoBehaviour<RateController>.Instance.VotingNow();
+    }
+}

@@ -1,0 +1,7 @@
+public class ServicesIds
+{
+	/// <summary>
+	/// Empty store id.
+	/// </summary>
+	public const string PlayStoreAppId = "";
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public static class Vector3Extensions
+{
+    public static void SetX(this Vector3 vector, float valueX)
+    {
+        vector = new Vector3(valueX, vector.y, vector.z);
+    }
+
+    public static void SetY(this Vector3 vector, float valueY)
+    {
+        vector = new Vector3(vector.x, valueY, vector.z);
+    }
+
+    public static void SetZ(this Vector3 vector, float valueZ)
+    {
+        vector = new Vector3(vector.x, vector.y, valueZ);
+    }
+}
