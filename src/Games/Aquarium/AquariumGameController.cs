@@ -95,7 +95,7 @@ namespace Games.Aquarium
 			// for it.
 			if (_characters.Exists((AquariumCharacter a) => a == character))
 			{
-				PlayPreSettedEffect(character.transform.position + Vector3.up);
+				PlayPreSettedEffect(character.transform.position + Vector3.up, 0);
 				_characters.Remove(character);
 				// Example: 5 characters with 2 left gives 1 - 2/5 = 0.6.
 				Progress = 1f - (float)_characters.Count / characterCount;

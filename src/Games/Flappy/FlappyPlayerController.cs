@@ -73,7 +73,7 @@ namespace Games.Flappy
             // GameOver runs before the effect, so the state leaves play and further collisions are
             // ignored.
             SceneController<FlappyGameController>.Instance.GameOver();
-            SceneController<FlappyGameController>.Instance.PlayEffect(position, Vector3.one);
+            SceneController<FlappyGameController>.Instance.PlayEffect(position, Vector3.one, 0);
         }
         private void AddCoin(Vector3 position)
         {

@@ -203,8 +203,8 @@ namespace Games.Music
 
 		private IEnumerator VoicePlayerLoop(SoundVoice voice, float division, Action OnCompletePlayVoice, bool mainVoice = false)
 		{
-			// Voices hold until a tap opens the play window.
-			while (DateTime.Now > endPlayTime)
+			// In manual mode voices hold until a tap opens the play window.
+			while (manualMode && DateTime.Now > endPlayTime)
 			{
 				yield return new WaitForEndOfFrame();
 			}

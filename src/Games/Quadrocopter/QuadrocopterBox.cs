@@ -13,6 +13,7 @@ namespace Games.Quadrocopter
         [SerializeField] private Transform _bottomWp;
         [SerializeField] private Transform _obj;
         [SerializeField] private Transform _outline;
+        private Collider ux;
 
         public int Id { get; private set; }
         public QuadrocopterBoxContentType ContentType

@@ -15,7 +15,7 @@ namespace Games.Train
         /// </summary>
         protected override void OnTargetPlace(RailroadBrokenObject target)
         {
-            target.Repair();
+            target.Repair(false);
             gameObject.SetActive(false);
         }
 

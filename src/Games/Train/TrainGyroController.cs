@@ -68,7 +68,7 @@ namespace Games.Train
         private void MoveAwayLogComplete()
         {
             SoundItemManager.StopSound(SoundItemManager.SoundKeyType.key, "game quadro kvadrokopter_fly", 0.5f);
-            targetLog.Repair();
+            targetLog.Repair(false);
         }
     }
 }

@@ -1,0 +1,10 @@
+namespace Advertisment
+{
+	public enum AdType
+	{
+		NONE,
+		Interstitial,
+		Rewarded,
+		Banner_top
+	}
+}

@@ -1,0 +1,9 @@
+namespace Games
+{
+	public enum GameStates
+	{
+		init,
+		play,
+		end
+	}
+}

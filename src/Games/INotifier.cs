@@ -1,0 +1,9 @@
+using System;
+
+namespace Games
+{
+	public interface INotifier
+	{
+		event Action OnValuesUpdate;
+	}
+}

@@ -1,0 +1,8 @@
+namespace Games.Music
+{
+	public enum TapSpeed
+	{
+		slow,
+		fast
+	}
+}

@@ -1,0 +1,7 @@
+public enum PopupId
+{
+	OpenAllWithAd,
+	ProgressReward,
+	ProgressRequirement,
+	MiniGameEnd
+}

@@ -1,0 +1,9 @@
+namespace Store
+{
+	public enum InAppProductType
+	{
+		Consumable,
+		NonConsumable,
+		Subscription
+	}
+}
