@@ -44,19 +44,26 @@ namespace Host
 	public static class Player
 	{
 		public static bool RealTime;
+		private static bool registered;
 
 		public static void Start(string scene, bool realTime)
 		{
 			RealTime = realTime;
 			Engine.Reset();
-			Setups.RegisterAll();
-			SceneManager.sceneLoaded += (s, m) => Console.WriteLine("[scene] " + s.name);
-			Engine.SoundStarted += source =>
+			if (!registered)
 			{
-				SoundItemPoolObject item = source.GetComponent<SoundItemPoolObject>();
-				Console.WriteLine("[sound] " + (item != null ? item.SoundKey : source.clip.name));
-			};
+				registered = true;
+				Setups.RegisterAll();
+				Engine.SoundStarted += source =>
+				{
+					SoundItemPoolObject item = source.GetComponent<SoundItemPoolObject>();
+					Console.WriteLine("[sound] " + (item != null ? item.SoundKey : source.clip.name));
+				};
+			}
+			SceneManager.sceneLoaded += (s, m) => Console.WriteLine("[scene] " + s.name);
 			SceneManager.LoadScene(scene);
+			// The load takes effect at the end of the first frame; the scene's Start runs in the second.
+			Frame();
 			Frame();
 		}
 

@@ -21,7 +21,7 @@ namespace Host.Scenes
 		// The scene's main camera: orthographic size 3.84 at z -10, drawing every layer but the popups' one.
 		public static Camera MainCamera(Transform parent = null, float x = 0, float y = 0)
 		{
-			GameObject go = Setups.Obj("Main Camera", parent, x, y, -10);
+			GameObject go = Setups.Obj("MainCamera", parent, x, y, -10);
 			go.tag = "MainCamera";
 			Camera camera = go.AddComponent<Camera>();
 			camera.orthographic = true;

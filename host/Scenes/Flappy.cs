@@ -30,7 +30,7 @@ namespace Host.Scenes
 				{
 					FlappyObstacle obstacle = Setups.Obj("Obstacle_" + i, row, 20).AddComponent<FlappyObstacle>();
 					BoxCollider top = Wall("Top_" + i, obstacle.transform, 0, 1, 1), bottom = Wall("Bottom_" + i, obstacle.transform, 0, -1, 1);
-					GameObject coin = Common.Sprite("Coin_" + i, obstacle.transform).gameObject;
+					GameObject coin = Common.Sprite("ObstacleCoin_" + i, obstacle.transform).gameObject;
 					coin.tag = "MINIGAME_BONUS";
 					SphereCollider trigger = coin.AddComponent<SphereCollider>();
 					trigger.isTrigger = true;

@@ -11,7 +11,11 @@ namespace Host.Scenes
 		public static void Register()
 		{
 			Engine.RegisterPrefab("Audio/SoundItemPoolObject", root =>
-				root.AddComponent<SoundItemPoolObject>().Set("_audioSource", root.AddComponent<AudioSource>()));
+			{
+				AudioSource source = root.AddComponent<AudioSource>();
+				source.playOnAwake = false;
+				root.AddComponent<SoundItemPoolObject>().Set("_audioSource", source);
+			});
 
 			Engine.RegisterPrefab("GUI/CurrencyReceiptAnimation", root =>
 			{

@@ -67,7 +67,7 @@ namespace UnityEngine
 		{
 			if (!m.go.activeInHierarchy)
 			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + m.name + "' is inactive!");
+				Debug.LogError("Coroutine couldn't be started because the game object '" + m.name + "' is inactive!");
 				return null;
 			}
 			var c = new Coroutine { owner = m, root = e, name = name };

@@ -82,6 +82,8 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			// As when the app quits: every live object gets OnDisable and OnDestroy, so static subscriptions end.
+			foreach (GameObject g in objects.Where(g => g.tr.par == null).ToArray()) DestroyNow(g);
 			foreach (GameObject g in objects.Concat(built.Values)) Mark(g);
 			objects.Clear();
 			behaviours.Clear();

@@ -116,7 +116,6 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public int renderQueue { get; set; } = 2000;
-		public Material(Material source) { name = source.name; renderQueue = source.renderQueue; }
 		internal Material() { name = "Default-Material"; }
 	}
 

@@ -26,6 +26,7 @@ namespace Games.Tests
 		public void PlaceItemsSnapsOntoOutlinesHintsAndEnds()
 		{
 			Start("PlaceItems");
+			Player.Wait(0.1f);
 			PlaceItemsGameController game = SceneController<PlaceItemsGameController>.Instance;
 			List<PlaceItemsSpawnData> pairs = game.ItemsSpawnData.ToList();
 			Transform first = pairs[0].Item.transform;
@@ -51,10 +52,10 @@ namespace Games.Tests
 		public void CleaningToolsFixTheirTasksInTurnThenEnd()
 		{
 			Start("Cleaning");
+			Player.Wait(1);
 			CleaningGameController game = SceneController<CleaningGameController>.Instance;
 			var data = game.TaskSpawnData.Select(d => (d.Instrument, Tasks: d.Tasks.ToList())).ToList();
 			int total = data.Sum(d => d.Tasks.Count), done = 0;
-			Player.Wait(1);
 			Vector3 home = data[0].Instrument.transform.position;
 			Drag(data[0].Instrument, data[1].Tasks[0]);
 			Player.Wait(1);

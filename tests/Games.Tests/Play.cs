@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -21,22 +20,19 @@ namespace Games.Tests
 
 		protected static void Start(string scene, Action prefs = null)
 		{
+			Engine.Reset();
+			ResetSingletons();
 			PlayerPrefs.DeleteAll();
-			ResetStatics();
 			prefs?.Invoke();
 			Player.Start(scene, false);
 		}
 
-		// Engine.Reset destroys objects without messages: forget the singletons and the handlers that destroyed objects left on static events.
-		private static void ResetStatics()
+		// Engine.Reset destroys the singletons, whose OnDestroy marks them for good: let the next start create them anew.
+		private static void ResetSingletons()
 		{
-			const BindingFlags flags = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-			foreach (Type type in typeof(SingletonMonoBehaviour<>).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters && !t.IsDefined(typeof(CompilerGeneratedAttribute))))
+			const BindingFlags flags = BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			foreach (Type type in typeof(SingletonMonoBehaviour<>).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
 			{
-				foreach (FieldInfo field in type.GetFields(flags).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType) && !f.IsLiteral && !f.IsInitOnly))
-				{
-					field.SetValue(null, null);
-				}
 				for (Type t = type; t != null; t = t.BaseType)
 				{
 					if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(SingletonMonoBehaviour<>))

@@ -31,15 +31,14 @@ namespace Games.Differences
 		protected override void OnInitGame()
 		{
 			Debug.Log("Differences: init game");
-			// The left and right images are picked separately, yet OnStartGame pairs their
-			// differences by index, so both prefabs need matching lists.
+			// Both sides show the same picture, as OnStartGame pairs their differences by index.
 			var prefabs = Resources.LoadAll<GameObject>(LoadPath).ToList();
-			GameObject roomObj = Instantiate(prefabs.GetRandomItem());
+			GameObject prefab = prefabs.GetRandomItem(), roomObj = Instantiate(prefab);
 			roomObj.transform.parent = leftImagePivot;
 			roomObj.transform.localPosition = Vector3.zero;
 			leftImage = roomObj.GetComponent<DifferenceImageController>();
 
-			GameObject roomObj2 = Instantiate(prefabs.GetRandomItem());
+			GameObject roomObj2 = Instantiate(prefab);
 			roomObj2.transform.parent = rightImagePivot;
 			roomObj2.transform.localPosition = Vector3.zero;
 			rightImage = roomObj2.GetComponent<DifferenceImageController>();

@@ -49,6 +49,7 @@ namespace Games.Flappy
             });
 
             yield return new WaitForSeconds(_offset / _parallaxCoef);
+            _moveObjects.ForEach(a => a.DOKill(true));
 
             foreach (var moveObject in _moveObjects)
             {

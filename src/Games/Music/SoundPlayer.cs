@@ -303,7 +303,7 @@ namespace Games.Music
 
 		private void Update()
 		{
-			if (MusicGameController.MusicGameState == MusicGameStates.PlayMusic)
+			if (manualMode && MusicGameController.MusicGameState == MusicGameStates.PlayMusic)
 			{
 				// Divides by zero if the song has no length.
 				SceneController<MusicGameController>.Instance.Progress = playingLenght / soundLenght;

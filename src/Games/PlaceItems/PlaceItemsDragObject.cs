@@ -119,7 +119,7 @@ namespace Games.PlaceItems
             if (_helpPhantom == null)
             {
                 GameObject go = (GameObject)Instantiate(transform.FindChild("sprite").gameObject);
-                go.transform.SetParent(transform.parent);
+                go.transform.SetParent(target.transform);
                 _helpPhantom = go.GetComponent<tk2dSprite>();
             }
 
@@ -135,8 +135,7 @@ namespace Games.PlaceItems
             var time = dist / SceneController<PlaceItemsGameController>.Instance.Configs.HelpMoveSpeed;
 
             _helpPhantom.transform.DORotateQuaternion(target.transform.rotation, time);
-            // Local move to (0,0,-0.1) ends on the target only if the phantom shares its parent;
-            // the phantom is parented to this item's parent.
+            // The phantom is parented to the target, so the local move to (0,0,-0.1) ends on it.
             _helpPhantom.transform.DOLocalMove(new Vector3(0f, 0f, -0.1f), time)
                 .OnComplete(() => { _helpPhantom.SetAlpha(0, 0.2f); });
         }

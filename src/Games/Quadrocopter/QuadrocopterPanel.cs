@@ -15,8 +15,8 @@ namespace Games.Quadrocopter
         public void Filling(List<QuadrocopterBox> boxes)
         {
             // Spacing is the border distance over (count - 1), so the first and last boxes sit on
-            // the borders; a single box divides by zero.
-            var dist = Vector3.Distance(_panelLeftBorderWp.position, _panelRightBorderWp.position) / (boxes.Count - 1);
+            // the borders; a single box sits on the left border.
+            var dist = Vector3.Distance(_panelLeftBorderWp.position, _panelRightBorderWp.position) / Mathf.Max(1, boxes.Count - 1);
             
             for (int i = 0; i < boxes.Count; i++)
             {
