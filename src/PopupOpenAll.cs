@@ -51,8 +51,8 @@ public class PopupOpenAll : PopupScreenWindow {
     }
 
     private void PurchaseSuccesses(InAppProduct inAppProduct) {
-        // Buying the license unlocks everything, so the popup simply closes.
-        if (inAppProduct == InAppProduct.license) {
+        // Either purchase unlocks everything, so the popup simply closes.
+        if (inAppProduct == InAppProduct.license || inAppProduct == InAppProduct.unlockAll) {
             PopupManager.Instance.HidePopup();
         }
     }

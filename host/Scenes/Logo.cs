@@ -11,6 +11,7 @@ namespace Host.Scenes
 		{
 			Engine.RegisterScene("Logo", () =>
 			{
+				Services.App();
 				Common.MainCamera();
 				GameObject logo = Setups.Obj("LogoQuamedor");
 				tk2dTextMesh label = Common.Text("LogoLabel", logo.transform, "", 0, -2);

@@ -62,6 +62,7 @@ namespace Host.Scenes
 					.Set("_scrollableArea", map.GetComponent<ScrollableArea>())
 					.Set("_buttons", buttons)
 					.Set("_soundTiming", new BaseSoundTiming { IsCheckDownTime = true, DownTime = 20, DownTimeSounds = new List<string> { "Audio.Common.DownTime" } });
+				Services.Settings();
 			});
 		}
 

@@ -38,8 +38,9 @@ namespace Host.Scenes
 
 				Transform sparks = Setups.Obj("Sparks", (Transform)null).transform;
 				GameObject spark = Common.Sprite("Spark", sparks).gameObject;
-				spark.AddComponent<SphereCollider>().isTrigger = true;
-				spark.GetComponent<SphereCollider>().radius = 0.3f;
+				SphereCollider trigger = spark.AddComponent<SphereCollider>();
+				trigger.isTrigger = true;
+				trigger.radius = 0.3f;
 				spark.AddComponent<MusicSparkController>();
 				spark.SetActive(false);
 				List<Transform> points = new List<Transform>();
@@ -72,7 +73,7 @@ namespace Host.Scenes
 					configs.Add(Resources.Load<TextAsset>("SongsConfig/" + song));
 				}
 				Setups.Obj("GameController", (Transform)null).AddComponent<MusicGameController>()
-					.Set("_gameId", GamesId.music).Set("_effectParent", parts.EffectParent).Set("progressBar", parts.ProgressBar)
+					.Set("_gameId", GamesId.music).Set("progressBar", parts.ProgressBar)
 					.Set("player", player).Set("spawner", spawner).Set("background", background).Set("configs", configs).Set("simla", catcher);
 			});
 

@@ -20,6 +20,8 @@ namespace Host.Scenes
 			Engine.RegisterScene("PlaceItems", () =>
 			{
 				Common.GameParts parts = Common.Game();
+				// A dragged item is lifted to z -10, in front of everything: the camera stands behind that plane.
+				parts.Camera.transform.position = new Vector3(0, 0, -20);
 				GameObject room = Setups.Obj("Room");
 				List<PlaceItemsSpawnData> pairs = new List<PlaceItemsSpawnData>();
 				for (int i = 0; i < Names.Length; i++)

@@ -29,6 +29,8 @@ namespace Host.Scenes
 			{
 				Common.GameParts parts = Common.Game();
 				Transform camera = parts.Camera.transform, gui = parts.BackButton.transform.parent;
+				parts.Characters.transform.SetParent(camera, false);
+				parts.Characters.transform.localPosition = new Vector3(0, 0, 10);
 				Setups.Obj("Rails", (Transform)null, 12, -2.25f).AddComponent<BoxCollider>().size = new Vector3(50, 0.5f, 2);
 				List<TrainPathPart> path = new List<TrainPathPart>();
 				List<RailroadBrokenObject> broken = new List<RailroadBrokenObject>();

@@ -21,7 +21,6 @@ namespace Host.Scenes
 				WreckingTapNetTrapController trap = net.gameObject.AddComponent<WreckingTapNetTrapController>().Set("net", net);
 
 				Transform jar = Common.Sprite("Jar", null, 4.9f, -3.2f).transform;
-				jar.localPosition += new Vector3(0, 0, -2);
 				BoxCollider collider = jar.gameObject.AddComponent<BoxCollider>();
 				collider.size = new Vector3(1.5f, 2, 0.2f);
 				tk2dUIItem item = jar.gameObject.AddComponent<tk2dUIItem>();
@@ -44,7 +43,7 @@ namespace Host.Scenes
 				item.SendMessageOnClickMethodName = "ShowJar";
 
 				Setups.Obj("GameController", (Transform)null).AddComponent<WreckingTapGameController>()
-					.Set("_gameId", GamesId.wreckingTap).Set("_effectParent", parts.EffectParent).Set("progressBar", parts.ProgressBar)
+					.Set("_gameId", GamesId.wreckingTap).Set("progressBar", parts.ProgressBar)
 					.Set("wreckingNet", trap).Set("wreckingJar", jars).Set("worldParent", world);
 			});
 		}

@@ -93,7 +93,7 @@ namespace Store
 			if(result.IsSuccess)
 			{                
 				var productData = InAppController.InAppDic.GetDataByInAppId(result.Purchase.SKU);
-				productData.OnPurchaseAction();
+				ComplitePurchase(productData.InAppId);
                     
 				InAppController.SuccesBuy.Show();
 

@@ -43,9 +43,15 @@ namespace Store
 			Instance._manager.PurchaseProduct(product);
 		}
 
+		/// <summary>
+		/// Google's restore answers at once from the inventory and tells nothing itself: the dialog is chosen here.
+		/// </summary>
 		public static void RestorePurchases()
 		{
+			bool owned = Instance.IsUnlockedAll;
 			Instance._manager.RestorePurchases();
+			(Instance.IsUnlockedAll ? (owned ? AlreadyRestored : SuccesRestore) : NothingToRestore).Show();
+			HideConnectionToStore();
 		}
 
 		public static void StartCheckRestoredTransaction()
@@ -74,11 +80,13 @@ namespace Store
 		/// </summary>
 		public static void ShowConnectionToStore()
 		{
+			DebugMessage("connecting to the store");
 			Instance._manager?.ShowProgressActivity();
 		}
 
 		public static void HideConnectionToStore()
 		{
+			DebugMessage("store connection indicator hidden");
 			Instance._manager?.HideProgressActivity();
 		}
 

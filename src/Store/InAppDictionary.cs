@@ -36,14 +36,9 @@ namespace Store
 			return _products;
 		}
 
-		/// <summary>
-		/// The purchase action marks the product owned, so a fresh store purchase is kept too.
-		/// </summary>
 		private void AddNonConsumable(InAppProduct product, string inAppId, string prefsName, string price)
 		{
-			NonConcumableProductData data = null;
-			data = new NonConcumableProductData(product, inAppId, true, prefsName, price, "USD", () => data.IsPurchased.Value = true);
-			_products.Add(data);
+			_products.Add(new NonConcumableProductData(product, inAppId, true, prefsName, price, "USD", null));
 		}
 	}
 }

@@ -17,9 +17,8 @@ namespace Store
 		protected override void PriceRefresh ()
 		{
 			base.PriceRefresh ();
-			// FormattedPrice must be a bare number here; a value carrying a currency symbol or
-			// code makes float.Parse throw.
-			float price = float.Parse (_productData.FormattedPrice);
+			// The number is taken out of the store's formatted price, e.g. "$1.99" or "1,99 €".
+			float price = float.Parse (System.Text.RegularExpressions.Regex.Match (_productData.FormattedPrice, @"\d+([.,]\d+)?").Value.Replace (',', '.'), System.Globalization.CultureInfo.InvariantCulture);
 			// Per-day price assumes 30-day months, so 2.99 for 1 month shows "0.10".
 			_pricePerDayLabel.text = string.Format (LanguageManager.Instance.GetTextValue ("Store.Subscribe.Desc"), LanguageManager.Instance.GetTextValue ("Store.Subscribe.Desc.Currency"), (price / _monthCount / 30f).ToString ("#0.00"));
 		}

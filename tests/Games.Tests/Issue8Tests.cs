@@ -36,6 +36,7 @@ namespace Games.Tests
 		[Fact]
 		public void FlappyJumpsThroughGapsTakesACoinAndEndsOnAPipe()
 		{
+			Random.InitState(1);
 			Start("Flappy");
 			FlappyGameController game = SceneController<FlappyGameController>.Instance;
 			Transform player = Player.Find("Player").transform;
@@ -51,9 +52,9 @@ namespace Games.Tests
 			Assert.Equal(101, PlayerPrefs.GetInt("CURRENCY", 100));
 			for (int i = 0; i < 900 && game.GameState == GameStates.play; i++)
 			{
-				Fly(player, 2.5f);
+				Fly(player, 1.3f);
 			}
-			Assert.True(Player.Find("Stars(Clone)").transform.position.y > -3.5f);
+			Assert.InRange(Player.Find("Stars(Clone)").transform.position.y, -3.4f, 3.4f);
 			Player.Wait(1.5f);
 			Ended();
 		}

@@ -18,6 +18,12 @@ namespace Games.Tests
 			Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Path.GetTempPath(), "games-tests-" + Environment.ProcessId));
 		}
 
+		// Each test starts from the same random numbers; a test may seed its own.
+		protected Play()
+		{
+			UnityEngine.Random.InitState(1);
+		}
+
 		protected static void Start(string scene, Action prefs = null)
 		{
 			Engine.Reset();
