@@ -32,7 +32,7 @@ namespace Host.Scenes
 					{
 						tasks.Add(Task(type, kind + "_" + (i / 2 + 1), room.transform, xy[i], xy[i + 1]));
 					}
-					CleaningInstrument tool = Tool(toolNames[(int)type], type, set.transform, instrumentSet, help);
+					CleaningInstrument tool = Tool(toolNames[(int)type], type, kind, set.transform, instrumentSet, help);
 					tools.Add(tool);
 					data.Add(new CleaningTaskSpawnData().Set("_description", kind).Set("_taskType", type).Set("_instrument", tool).Set("_tasks", tasks));
 				}
@@ -77,16 +77,14 @@ namespace Host.Scenes
 
 		// A tool on its sliding root (hidden below the screen until the set shows it), with the inner "obj/sprite" that
 		// moves under the finger and the cast point at its tip.
-		private static CleaningInstrument Tool(string name, CleaningTaskType type, Transform set, CleaningInstrumentSet instrumentSet, Transform help)
+		private static CleaningInstrument Tool(string name, CleaningTaskType type, string kind, Transform set, CleaningInstrumentSet instrumentSet, Transform help)
 		{
 			GameObject root = Setups.Obj(name + "Root", set, 0, -3);
 			GameObject go = Setups.Obj(name, root);
 			Transform inner = Setups.Obj("obj", go).transform;
 			Common.Sprite("sprite", inner);
 			Transform tip = Setups.Obj("tip", inner).transform;
-			Animator animator = go.AddComponent<Animator>();
-			string kind = char.ToUpper(type.ToString()[0]) + type.ToString().Substring(1);
-			return go.AddComponent<CleaningInstrument>().Set("_castPoint", tip).Set("_rootTransform", root.transform).Set("_animator", animator)
+			return go.AddComponent<CleaningInstrument>().Set("_castPoint", tip).Set("_rootTransform", root.transform).Set("_animator", go.AddComponent<Animator>())
 				.Set("_taskType", type).Set("_innerObj", inner).Set("_helpParent", help).Set("_instrumentSet", instrumentSet)
 				.Set("_sfx", "game cleaning " + type).Set("_toolVoice", "Audio.Games.Cleaning.Tool." + kind);
 		}

@@ -20,18 +20,17 @@ namespace Host.Scenes
 				root.AddComponent<FacesCard>().Set("_faceParent", Setups.Obj("FaceParent", root, 0, 0, -0.1f).transform);
 				root.GetComponent<BoxCollider>().size = new Vector3(2.1f, 2.1f, 0.2f);
 				root.AddComponent<tk2dSprite>();
-				root.AddComponent<CardName>();
 			});
 			Engine.RegisterScene("Faces", () =>
 			{
 				Common.GameParts parts = Common.Game();
-				CardName.Count = 0;
 				List<GameObject> faces = new List<GameObject>();
 				for (int i = 0; i < 12; i++)
 				{
 					faces.Add(Resources.Load<GameObject>("MiniGames/Faces/Face" + i));
 				}
 				GameObject table = Setups.Obj("Table");
+				table.AddComponent<CardNames>();
 				tk2dSprite cross = Common.Sprite("Cross", table.transform, 0, 0, 0);
 				cross.transform.localPosition = new Vector3(0, 0, -1);
 				Transform target = Setups.Obj("TargetFace", null, -4.4f, -2.9f).transform;

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using Games;
 using Games.Memory;
 using UnityEngine;
@@ -14,7 +16,6 @@ namespace Host.Scenes
 			{
 				MemoryCard card = root.AddComponent<MemoryCard>();
 				root.GetComponent<BoxCollider>().size = new Vector3(3.4f, 4.8f, 0.2f);
-				root.AddComponent<CardName>();
 				tk2dSprite face = Common.Sprite("Face", root.transform);
 				ParticleSystem stars = Setups.Obj("Stars", root, 0, 0, -0.2f).AddComponent<ParticleSystem>();
 				ParticleSystem.EmissionModule emission = stars.emission;
@@ -25,7 +26,6 @@ namespace Host.Scenes
 			Engine.RegisterScene("Memory", () =>
 			{
 				Common.GameParts parts = Common.Game();
-				CardName.Count = 0;
 				Transform hidden = Setups.Obj("ItemHidden", null, 0, 6).transform;
 				List<MemoryItem> items = new List<MemoryItem>();
 				foreach (string name in new[] { "Ball", "Kite", "Robot" })
@@ -38,7 +38,7 @@ namespace Host.Scenes
 				}
 				Setups.Obj("GameController").AddComponent<MemoryGameController>()
 					.Set("_gameId", GamesId.memory)
-					.Set("_table", Setups.Obj("Table", null, 0, -1.9f).AddComponent<MemoryTable>()
+					.Set("_table", Setups.Obj("Table", null, 0, -1.9f).AddComponent<CardNames>().gameObject.AddComponent<MemoryTable>()
 						.Set("_cardsIds", new List<int> { 0, 1, 2, 3, 4, 5, 6, 7 }).Set("_cardPrefab", Resources.Load<GameObject>("MiniGames/Memory/Card")))
 					.Set("_gameCamera", parts.Tk2dCamera).Set("ShowedItemWp", Setups.Obj("ItemShown", null, 0, 1.3f).transform)
 					.Set("HiddenItemWp", hidden).Set("_items", items);
@@ -46,14 +46,21 @@ namespace Host.Scenes
 		}
 	}
 
-	// Names each card copy Card_1, Card_2, ... in the order they are dealt, so that a user can tap it.
-	public sealed class CardName : MonoBehaviour
+	// Names the table's cards Card_ROW_COLUMN by their places on the table (row 1 at the top), so that a user can tap one.
+	public sealed class CardNames : MonoBehaviour
 	{
-		public static int Count;
+		private static readonly FieldInfo Place = typeof(CardGameCard).GetField("_onTablePos", BindingFlags.Instance | BindingFlags.NonPublic);
 
-		private void Awake()
+		private void LateUpdate()
 		{
-			name = "Card_" + ++Count;
+			CardGameCard[] cards = GetComponentsInChildren<CardGameCard>();
+			Vector3[] at = cards.Select(c => (Vector3)Place.GetValue(c)).ToArray();
+			List<float> xs = at.Select(p => p.x).Distinct().OrderBy(x => x).ToList();
+			List<float> ys = at.Select(p => p.y).Distinct().OrderByDescending(y => y).ToList();
+			for (int i = 0; i < cards.Length; i++)
+			{
+				cards[i].name = "Card_" + (ys.IndexOf(at[i].y) + 1) + "_" + (xs.IndexOf(at[i].x) + 1);
+			}
 		}
 	}
 }

@@ -85,8 +85,10 @@ namespace Games.Tests
 			for (int i = 0; i < 300 && game.GameState != GameStates.end; i++)
 			{
 				Player.Wait(0.2f);
-				GameObject v = Engine.SceneObjects().Where(o => o.activeInHierarchy && o.GetComponent<VitaminController>() != null)
-					.GroupBy(o => o.name).Select(g => g.First()).FirstOrDefault(o => Mathf.Abs(o.transform.position.x) < 4);
+				List<GameObject> all = Engine.SceneObjects().Where(o => o.activeInHierarchy && o.GetComponent<VitaminController>() != null).ToList();
+				// The first of its name (the one a drag by name takes), on screen and clear of the others.
+				GameObject v = all.GroupBy(o => o.name).Select(g => g.First()).FirstOrDefault(o => Mathf.Abs(o.transform.position.x) < 4
+					&& all.All(p => p == o || Vector3.Distance(p.transform.position, o.transform.position) > 1.5f));
 				if (v == null)
 				{
 					continue;

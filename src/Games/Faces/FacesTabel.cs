@@ -27,6 +27,7 @@ namespace Games.Faces
 
         public int InitGameLevel(FacesLevelConfig level)
         {
+            Start(); // the first round is dealt from the controller's Start, which may run before this one
             var _targetFaceId = InitCards(level);
             RefreshTableScale(level.TableScale, FacesCard.DefaultScale, 1.5f);
             InitTarget(_targetFaceId);

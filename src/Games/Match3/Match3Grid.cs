@@ -242,10 +242,7 @@ namespace Games.Match3
                     var matchVert = GetMatchVert(row, col);
                     if (matchVert.Count > 2)
                     {
-                        // After a run the loop skips ahead by the run length, plus one more from
-                        // the loop increment, so one cell right after a run is never used as a
-                        // start.
-                        col += matchVert.Count;
+                        col += matchVert.Count - 1;
                         AddGems(gemsToRemove, matchVert);
                     }
                 }
@@ -258,7 +255,7 @@ namespace Games.Match3
                     var matchHoriz = GetMatchHoriz(row, col);
                     if (matchHoriz.Count > 2)
                     {
-                        row += matchHoriz.Count;
+                        row += matchHoriz.Count - 1;
                         AddGems(gemsToRemove, matchHoriz);
                     }
                 }
@@ -325,8 +322,7 @@ namespace Games.Match3
 
 
         /// <summary>
-        /// This is true if any cell has a one-swap move. MatchPattern is called as (col, row),
-        /// which swaps the axes, so the "left/right/up/down" labels describe rotated patterns.
+        /// This is true if any cell has a one-swap move.
         /// </summary>
         public bool LookForPossibles()
         {
@@ -413,7 +409,7 @@ namespace Games.Match3
         /// True when every mustHave offset has the same id as this cell and at least one needOne
         /// offset does too. Cells off the grid never match.
         /// </summary>
-        public bool MatchPattern(int row, int col, Vector2[] mustHave, Vector2[] needOne)
+        public bool MatchPattern(int col, int row, Vector2[] mustHave, Vector2[] needOne)
         {
             if (!CheckValidCell(row, col))
             {

@@ -16,6 +16,7 @@ namespace Games.Memory
 
         public List<CardGameCard> InitGameLevel(CardGameLevelConfig level)
         {
+            Start(); // the first round is dealt from the controller's Start, which may run before this one
             InitCards(level.TableScale);
             RefreshTableScale(level.TableScale, MemoryCard.DefaultScale, 1f);
             return _cards;
