@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace Host.Scenes
 {
-	// Faces: find the card with the face shown at the left (TargetFace) before the time bar runs out.
+	// Faces: find the card with the face shown at the bottom left (TargetFace) before the time bar runs out.
 	public static class FacesScene
 	{
 		public static void Register()
