@@ -14,12 +14,6 @@ namespace Games.Tests
 	{
 		private static bool Opened => SingletonMonoBehaviour<PopupManager>.Instance.IsPopupOpened;
 
-		private static void Ended()
-		{
-			Assert.True(Opened);
-			Assert.NotNull(Player.Find("PopupGameEnd(Clone)"));
-		}
-
 		// Every swap of two neighbours, with the id it lines up three of (-1: none), read from the gems.
 		private static List<(Match3Gem a, Match3Gem b, int id)> Swaps(Match3Grid grid)
 		{

@@ -11,12 +11,6 @@ namespace Games.Tests
 {
 	public class Issue5Tests : Play
 	{
-		private static void Ended()
-		{
-			Assert.True(SingletonMonoBehaviour<PopupManager>.Instance.IsPopupOpened);
-			Assert.NotNull(Player.Find("PopupGameEnd(Clone)"));
-		}
-
 		private static void Drag(Component item, Component to)
 		{
 			Player.Drag(item.name, to.transform.position.x, to.transform.position.y);

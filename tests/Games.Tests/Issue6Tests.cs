@@ -17,12 +17,6 @@ namespace Games.Tests
 			Player.Drag("Flashlight", target.position.x, target.position.y);
 		}
 
-		private static void Ended()
-		{
-			Assert.True(SingletonMonoBehaviour<PopupManager>.Instance.IsPopupOpened);
-			Assert.NotNull(Player.Find("PopupGameEnd(Clone)"));
-		}
-
 		[Fact]
 		public void AquariumFindsLitCharactersThenEnds()
 		{

@@ -14,12 +14,6 @@ namespace Games.Tests
 			return Engine.SceneObjects().Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).Where(c => c != null).ToArray();
 		}
 
-		private static void Ended()
-		{
-			Assert.True(SingletonMonoBehaviour<PopupManager>.Instance.IsPopupOpened);
-			Assert.NotNull(Player.Find("PopupGameEnd(Clone)"));
-		}
-
 		[Fact]
 		public void QuadrocopterDroneLoadsBoxesIntoTheirSlotsThenEnds()
 		{

@@ -15,12 +15,6 @@ namespace Games.Tests
 {
 	public class Issue8Tests : Play
 	{
-		private static void Ended()
-		{
-			Assert.True(SingletonMonoBehaviour<PopupManager>.Instance.IsPopupOpened);
-			Assert.NotNull(Player.Find("PopupGameEnd(Clone)"));
-		}
-
 		// Taps whenever the player falls below the next gap's centre plus the offset.
 		private static void Fly(Transform player, float offset)
 		{

@@ -50,6 +50,13 @@ namespace Games.Tests
 			}
 		}
 
+		// The game's end: the MiniGameEnd popup is open.
+		protected static void Ended()
+		{
+			Assert.True(SingletonMonoBehaviour<PopupManager>.Instance.IsPopupOpened);
+			Assert.NotNull(Player.Find("PopupGameEnd(Clone)"));
+		}
+
 		protected static T Find<T>(string name) where T : Component
 		{
 			return Player.Find(name).GetComponent<T>();
