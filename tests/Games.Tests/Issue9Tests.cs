@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using AppodealAds.Unity.Api;
 using Com.Services.PushNotifications;
 using Host;
@@ -34,11 +33,9 @@ namespace Games.Tests
 			CultureInfo.CurrentUICulture = _culture;
 		}
 
-		// The app from its first scene, then the map behind the load screen; the billing stand-in forgets old managers.
+		// The app from its first scene, then the map behind the load screen.
 		private void Map(Action prefs = null)
 		{
-			foreach (FieldInfo f in typeof(AndroidInAppPurchaseManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
-				f.SetValue(null, null);
 			MobileSystemDialog.ShownDialogs.Clear();
 			Appodeal.Calls.Clear();
 			Start("Logo", prefs);

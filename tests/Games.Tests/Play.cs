@@ -28,6 +28,11 @@ namespace Games.Tests
 		{
 			Engine.Reset();
 			ResetSingletons();
+			// The billing stand-in's static events outlive the objects too: the store managers of earlier starts are dropped.
+			foreach (FieldInfo f in typeof(AndroidInAppPurchaseManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
+			{
+				f.SetValue(null, null);
+			}
 			PlayerPrefs.DeleteAll();
 			prefs?.Invoke();
 			Player.Start(scene, false);
