@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
+using Games;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -59,6 +60,13 @@ namespace Host
 					SoundItemPoolObject item = source.GetComponent<SoundItemPoolObject>();
 					Console.WriteLine("[sound] " + (item != null ? item.SoundKey : source.clip.name));
 				};
+			}
+			// A game named at the start opens only when the game's own rule says it is available, as the map's buttons ask.
+			GamesData game = SingletonMonoBehaviour<GameConfiguration>.Instance.GamesConfiguration.ConfigurationData.GamesConfiguration.FirstOrDefault(g => g.LevelId.ToString() == scene);
+			if (game != null && !game.IsAvailable)
+			{
+				Console.WriteLine(scene + " is locked until all games are bought");
+				scene = "Logo";
 			}
 			SceneManager.sceneLoaded += (s, m) => Console.WriteLine("[scene] " + s.name);
 			SceneManager.LoadScene(scene);

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Games.Tests
 {
-	// Issue 3: the app's own flow through the host's set-ups (logo, comic, map, popups, load screen, chooser).
+	// The app's own flow through the host's set-ups (logo, comic, map, popups, load screen, chooser).
 	public class AppTests : Play
 	{
 		private const GamesId Game = GamesId.memory;

@@ -3,7 +3,9 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Host;
+using Store;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -24,7 +26,8 @@ namespace Games.Tests
 			UnityEngine.Random.InitState(1);
 		}
 
-		protected static void Start(string scene, Action prefs = null)
+		// keepPrefs: a restart that keeps what the app saved before it (a purchase, say).
+		protected static void Start(string scene, Action prefs = null, bool keepPrefs = false)
 		{
 			Engine.Reset();
 			ResetSingletons();
@@ -33,9 +36,26 @@ namespace Games.Tests
 			{
 				f.SetValue(null, null);
 			}
-			PlayerPrefs.DeleteAll();
+			if (!keepPrefs)
+			{
+				PlayerPrefs.DeleteAll();
+			}
 			prefs?.Invoke();
 			Player.Start(scene, false);
+		}
+
+		// A premium game, behind its purchase check: the test's own call makes the billing stand-in pay, unlock-all is
+		// bought through the game's own store path, then the game starts as the host starts it, from the seed given.
+		protected static void StartBought(string scene, int seed = 1)
+		{
+			Start("Logo");
+			AndroidInAppPurchaseManager.TestSetPaid(true);
+			InAppController.PurchaseProduct(InAppProduct.unlockAll);
+			Player.Frame();
+			AndroidInAppPurchaseManager.TestSetPaid(false);
+			UnityEngine.Random.InitState(seed);
+			Start(scene, keepPrefs: true);
+			Assert.Equal(scene, SceneManager.GetActiveScene().name);
 		}
 
 		// Engine.Reset destroys the singletons, whose OnDestroy marks them for good: let the next start create them anew.

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Games.Tests
 {
-	public class Issue7Tests : Play
+	public class TransportGamesTests : Play
 	{
 		private static T[] All<T>() where T : Component
 		{
@@ -17,8 +17,7 @@ namespace Games.Tests
 		[Fact]
 		public void QuadrocopterDroneLoadsBoxesIntoTheirSlotsThenEnds()
 		{
-			Random.InitState(2); // three boxes: panel 2 gets a single one
-			Start("Quadrocopter");
+			StartBought("Quadrocopter", 2); // three boxes: panel 2 gets a single one
 			QuadrocopterGameController game = SceneController<QuadrocopterGameController>.Instance;
 			Player.Wait(8);
 			QuadrocopterBox[] boxes = All<QuadrocopterBox>();
@@ -53,7 +52,7 @@ namespace Games.Tests
 		[Fact]
 		public void TrainRunsAsRailsAreRepairedAndLogsLiftedThenEnds()
 		{
-			Start("Train");
+			StartBought("Train");
 			TrainGameController game = SceneController<TrainGameController>.Instance;
 			Transform train = Player.Find("Locomotive").transform;
 			RailroadBrokenObject[] rails = All<RailroadBrokenObject>();

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Games.Tests
 {
-	public class Issue8Tests : Play
+	public class TapGamesTests : Play
 	{
 		// Taps whenever the player falls below the next gap's centre plus the offset.
 		private static void Fly(Transform player, float offset)
@@ -30,8 +30,7 @@ namespace Games.Tests
 		[Fact]
 		public void FlappyJumpsThroughGapsTakesACoinAndEndsOnAPipe()
 		{
-			Random.InitState(1);
-			Start("Flappy");
+			StartBought("Flappy");
 			FlappyGameController game = SceneController<FlappyGameController>.Instance;
 			Transform player = Player.Find("Player").transform;
 			Player.Wait(1);
@@ -56,7 +55,7 @@ namespace Games.Tests
 		[Fact]
 		public void WreckingTapNetsCrittersThatAreUpIntoTheJarThenEnds()
 		{
-			Start("WreckingTap");
+			StartBought("WreckingTap");
 			WreckingTapGameController game = SceneController<WreckingTapGameController>.Instance;
 			WreckingObject[] critters = Engine.SceneObjects().Select(o => o.GetComponent<WreckingObject>()).Where(c => c != null).ToArray();
 			Player.Tap(critters[0].transform.GetChild(0).name);
@@ -108,7 +107,7 @@ namespace Games.Tests
 		[Fact]
 		public void MusicXmlScoreReadsIntoTheModel()
 		{
-			using FileStream file = File.OpenRead(Path.Combine(Here(), "Issue8Score.xml"));
+			using FileStream file = File.OpenRead(Path.Combine(Here(), "MusicScore.xml"));
 			var score = (ParcedFileClass.Scorepartwise)new XmlSerializer(typeof(ParcedFileClass.Scorepartwise)).Deserialize(file);
 			Assert.Equal("Melody", score.Partlist.Scorepart.Single().Partname);
 			ParcedFileClass.Measure[] measures = score.Part.Single().Measure.ToArray();

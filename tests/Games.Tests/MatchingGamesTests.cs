@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Games.Tests
 {
-	public class Issue4Tests : Play
+	public class MatchingGamesTests : Play
 	{
 		private static bool Opened => SingletonMonoBehaviour<PopupManager>.Instance.IsPopupOpened;
 
@@ -45,8 +45,7 @@ namespace Games.Tests
 		[Fact]
 		public void Match3LinesFeedTheAnimalUntilNoMoveIsLeft()
 		{
-			UnityEngine.Random.InitState(3);
-			Start("Match3");
+			StartBought("Match3", 3);
 			Player.Wait(1);
 			Match3Grid grid = SceneController<Match3GameController>.Instance.Grid;
 			var wrong = Swaps(grid).First(s => s.id < 0);

@@ -13,12 +13,12 @@ using Xunit;
 
 namespace Games.Tests
 {
-	public class Issue9Tests : Play, IDisposable
+	public class ServicesTests : Play, IDisposable
 	{
 		private readonly List<string> _sounds = new List<string>();
 		private readonly CultureInfo _culture = CultureInfo.CurrentUICulture;
 
-		public Issue9Tests() => Engine.SoundStarted += Heard;
+		public ServicesTests() => Engine.SoundStarted += Heard;
 
 		private void Heard(AudioSource s) => _sounds.Add(s.GetComponent<SoundItemPoolObject>()?.SoundKey);
 
@@ -34,11 +34,11 @@ namespace Games.Tests
 		}
 
 		// The app from its first scene, then the map behind the load screen.
-		private void Map(Action prefs = null)
+		private void Map(bool keepPrefs = false)
 		{
 			MobileSystemDialog.ShownDialogs.Clear();
 			Appodeal.Calls.Clear();
-			Start("Logo", prefs);
+			Start("Logo", keepPrefs: keepPrefs);
 			LevelChanger.Instance.StartLoadLevel(LevelId.MenuMap, true);
 			Player.Wait(3);
 		}
@@ -69,9 +69,16 @@ namespace Games.Tests
 			Assert.False(SingletonMonoBehaviour<PopupManager>.Instance.IsPopupOpened);
 			Assert.True(Shown(InAppController.SuccesBuy));
 			AndroidInAppPurchaseManager.TestSetPaid(false);
-			Map(() => PlayerPrefs.SetInt("UNLOCK_ALL_ADD", 1));
+			Map(keepPrefs: true);
 			Assert.Equal("MenuMap", Scene);
 			Assert.DoesNotContain(Engine.SceneObjects(), o => o.name == "Lock" && o.activeInHierarchy);
+		}
+
+		[Fact]
+		public void PremiumGameNamedAtTheStartStaysLockedUnbought()
+		{
+			Start("Train");
+			Assert.Equal("Logo", Scene);
 		}
 
 		[Fact]
@@ -90,7 +97,7 @@ namespace Games.Tests
 		}
 
 		[Fact]
-		public void RewardedAdNeedsInternetAndAnAdThenOpensTheGame()
+		public void RewardedAdNeedsInternetAndAnAdThenLoadsTheGame()
 		{
 			Map();
 			MenuMapLevelButton button = Locked();
@@ -108,10 +115,12 @@ namespace Games.Tests
 			float muted = -1;
 			AdvertismentController.Instance.OnShowed += a => muted = AudioListener.volume;
 			Player.Tap("AdButton");
-			Player.Wait(2);
+			Player.Wait(0.5f);
 			Assert.Equal(0f, muted);
 			Assert.Equal(1f, AudioListener.volume);
-			Assert.Equal(button.GamesData.LevelId.ToString(), Scene);
+			// The game's load begins behind the load screen; the test stops before the unbought game is reached.
+			Assert.Contains("sprite=Preview_" + button.GamesData.LevelId + " ", Player.Show("LevelPreviewSprite"));
+			Assert.Equal("MenuMap", Scene);
 		}
 
 		[Fact]

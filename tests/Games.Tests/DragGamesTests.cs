@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Games.Tests
 {
-	public class Issue5Tests : Play
+	public class DragGamesTests : Play
 	{
 		private static void Drag(Component item, Component to)
 		{

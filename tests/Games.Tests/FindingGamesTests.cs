@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Games.Tests
 {
-	public class Issue6Tests : Play
+	public class FindingGamesTests : Play
 	{
 		// The light spot is dragged twice: a far target is reached by the second drag.
 		private static void Light(Transform target)
@@ -40,7 +40,7 @@ namespace Games.Tests
 		[Fact]
 		public void KusachkaDogCaughtFiveTimesThenRuns()
 		{
-			Start("Kusachka");
+			StartBought("Kusachka");
 			KusachkaGameController game = SceneController<KusachkaGameController>.Instance;
 			Transform dog = Player.Find("Dog").transform;
 			Player.Wait(3);
@@ -58,7 +58,7 @@ namespace Games.Tests
 		[Fact]
 		public void DifferencesTapMarksBothSides()
 		{
-			Start("Differences");
+			StartBought("Differences");
 			DifferencesGameController game = SceneController<DifferencesGameController>.Instance;
 			DifferencesObject[] left = Player.Find("LeftPicture").GetComponentsInChildren<DifferencesObject>();
 			DifferencesObject[] right = Player.Find("RightPicture").GetComponentsInChildren<DifferencesObject>();
