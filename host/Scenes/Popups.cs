@@ -32,6 +32,7 @@ namespace Host.Scenes
 				Transform top = Common.Text("TopText", Setups.Obj("TopTextPlace", window, 0, 2).transform, "").transform;
 				Transform bottom = Common.Text("BottomText", Setups.Obj("BottomTextPlace", window, 0, -2).transform, "").transform;
 				Close(window);
+				Button<LevelChangerReloadSceneButton>("ReplayButton", window, 0, -3.2f);
 				root.AddComponent<PopupGameEnd>().Set("_window", window).Set("topText", top).Set("bottomText", bottom);
 			});
 

@@ -59,9 +59,9 @@ namespace Games {
         }
 
         public GameProgressData CheckProgressReward() {
-            // A reward matches only when the win count equals its requirement exactly, so a count
-            // that skips past a value never offers that reward.
-            var progressData = GameProgress.Find(a => a.Requirement == WinGamesCount);
+            // The first reward not yet received whose requirement the win count has reached, so a
+            // count passed while away from the map still offers it.
+            var progressData = GameProgress.Find(a => a.Requirement <= WinGamesCount && !a.IsReceived);
 
             if (progressData != null && !progressData.IsReceived) {
                 return progressData;

@@ -115,31 +115,45 @@ namespace Games.Tests
 			Assert.Equal(PopupId.OpenAllWithAd, Popup);
 		}
 
-		[Fact]
-		public void GameEndSavesProgressAndRewards()
+		// The game's own end: coins handed out, then GameOver; the MiniGameEnd popup opens.
+		private static void Win(int coins)
 		{
-			Player.Tap(MapWithGame().name);
-			Player.Wait(3);
 			dynamic controller = All<MonoBehaviour>().First(c => c.GetType().BaseType.Name.StartsWith("AbstractGameController"));
-			controller.AddCurrency(5, Vector3.zero);
+			controller.AddCurrency(coins, Vector3.zero);
 			controller.GameOver();
 			Player.Wait(2);
 			Assert.Equal(PopupId.MiniGameEnd, Popup);
+		}
+
+		[Fact]
+		public void GameEndSavesProgressReplaysAndRewards()
+		{
+			Player.Tap(MapWithGame().name);
+			Player.Wait(3);
+			Win(5);
 			Assert.Equal(1, PlayerPrefs.GetInt("WIN_GAMES_COUNT"));
 			Assert.Equal(1, PlayerPrefs.GetInt(Game + "_progress"));
 			Assert.Equal(105, PlayerPrefs.GetInt("CURRENCY"));
 			Assert.Equal("105", Find<tk2dTextMesh>("CurrencyLabel").text);
+			Player.Tap("ReplayButton");
+			Player.Wait(3);
+			Assert.Equal(Game.ToString(), Scene, ignoreCase: true);
+			Assert.Null(Popup);
+			Win(0);
+			Assert.Equal(2, PlayerPrefs.GetInt("WIN_GAMES_COUNT"));
 			Player.Tap("CloseButton");
 			Player.Wait(2.2f);
 			Assert.Equal("MenuMap", Scene);
 			MenuMapLevelButton button = All<MenuMapLevelButton>().First(b => b.GamesData.GamesId == Game);
-			Assert.Equal(1, button.transform.Find("Star_1").GetComponent<tk2dSprite>().color.a);
-			Assert.Equal(0, button.transform.Find("Star_2").GetComponent<tk2dSprite>().color.a);
+			Assert.Equal(1, button.transform.Find("Star_2").GetComponent<tk2dSprite>().color.a);
+			Assert.Equal(0, button.transform.Find("Star_3").GetComponent<tk2dSprite>().color.a);
 			Assert.Equal("105", Find<tk2dTextMesh>("CurrencyLabel").text);
 			Player.Wait(1);
 			Assert.Equal(PopupId.ProgressReward, Popup);
+			Assert.Equal(GameProgressId.GameFinishFirst, PopupProgress.ProgressData.GameProgressId);
 			Player.Tap("RewardButton");
 			Assert.Equal(1, PlayerPrefs.GetInt("GameFinishFirst_opened"));
+			Assert.Null(SingletonMonoBehaviour<GamesDataController>.Instance.CheckProgressReward());
 		}
 
 		[Fact]
