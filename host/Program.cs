@@ -154,6 +154,16 @@ namespace Host
 			return s;
 		}
 
+		// The user presses a button of the system dialog on screen.
+		public static string Answer(string button)
+		{
+			MobileSystemDialog dialog = MobileSystemDialog.ShownDialogs.LastOrDefault(d => d.IsShown && d.Buttons.Contains(button))
+				?? throw new ArgumentException("no dialog on screen with the button " + button);
+			dialog.Answer(Array.IndexOf(dialog.Buttons, button));
+			Frame();
+			return "ok";
+		}
+
 		public static string Command(string[] w)
 		{
 			Func<int, float> f = i => float.Parse(w[i], CultureInfo.InvariantCulture);
@@ -168,7 +178,8 @@ namespace Host
 				case "resume": Engine.ApplicationPause(false); Frame(); return "ok";
 				case "show": return Show(w.Length > 1 ? w[1] : null);
 				case "scene": return SceneManager.GetActiveScene().name;
-				default: return "commands: wait S | tap NAME | drag NAME X Y | key NAME | tilt X Y Z | pause | resume | show [NAME] | scene | quit";
+				case "answer": return Answer(string.Join(" ", w.Skip(1)));
+				default: return "commands: wait S | tap NAME | drag NAME X Y | key NAME | tilt X Y Z | pause | resume | show [NAME] | scene | answer BUTTON | quit";
 			}
 		}
 	}

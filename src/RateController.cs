@@ -28,6 +28,8 @@ public class RateController : SingletonMonoBehaviour<RateController>
 	{
 		CountStartGame = new SerializedPrefsInt (CountStartPrefsName, 0);
 		IsVotingAvailibale = new SerializedPrefsBool (VotingAvalibalPrefsName, true);
+		_votingDialog = new MobileSystemDialog ("Rate the app", "Do you like the game? Please rate it in the store.", "Rate", "Later", "Never");
+		_votingDialog.OnAnswer += VotingAnswer;
 	}
 
 	protected override void OnEnable ()
@@ -42,7 +44,26 @@ public class RateController : SingletonMonoBehaviour<RateController>
 
 	private void CheckVoting ()
 	{
-		
+		CountStartGame.Value++;
+		// Offered after VotingRate starts, then VotingRepeatRate starts after the offer answered "later".
+		if (IsVotingAvailibale.Value && CountStartGame.Value >= (LastRateCount.Value == 0 ? VotingRate : LastRateCount.Value + VotingRepeatRate)) {
+			_votingDialog.Show ();
+		}
+	}
+
+	private void VotingAnswer (int button)
+	{
+		switch (button) {
+		case 0:
+			VotingNow ();
+			break;
+		case 1:
+			VotingLater ();
+			break;
+		default:
+			VotingNever ();
+			break;
+		}
 	}
 
 	public void VotingNow ()
@@ -60,12 +81,12 @@ public class RateController : SingletonMonoBehaviour<RateController>
 
 	private void VotingTransition ()
 	{
-		
+		Application.OpenURL ("https://play.google.com/store/apps/details?id=" + ServicesIds.PlayStoreAppId);
 	}
 
 	private void VotingLater ()
 	{
-		
+		LastRateCount.Value = CountStartGame.Value;
 	}
 
 	private void VotingNever ()

@@ -25,6 +25,7 @@ namespace Host.Scenes
 			Setups.Obj("LocalizationController").AddComponent<LocalizationController>();
 			Setups.Obj("PushController").AddComponent<PushController>();
 			Setups.Obj("GraphicPlatformController").AddComponent<GraphicPlatformController>();
+			Setups.Obj("RateController").AddComponent<RateController>();
 		}
 
 		// Under the map's "Settings" place (where the cameras go up to): title, switches, rate, restore, subscribe; and the open-all button's art.

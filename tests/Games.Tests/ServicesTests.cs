@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using AppodealAds.Unity.Api;
 using Com.Services.PushNotifications;
@@ -154,6 +155,45 @@ namespace Games.Tests
 			Player.Tap("RateButton");
 			Assert.Equal(0, PlayerPrefs.GetInt("VOTING_AVALIBAL"));
 			Assert.Contains(MobileSystemDialog.ShownDialogs, d => d.Title == "No internet connection");
+		}
+
+		[Fact]
+		public void RateOfferComesAfterTwoMapLoadsLaterFiveOnAndRateNowOpensTheStore()
+		{
+			Map();
+			Func<int> offers = () => MobileSystemDialog.ShownDialogs.Count(d => d.Buttons.Contains("Later"));
+			Action reload = () =>
+			{
+				LevelChanger.Instance.StartLoadLevel(LevelId.MenuMap, true);
+				Player.Wait(3);
+			};
+			Assert.Equal(0, offers());
+			reload();
+			Assert.Equal(1, offers());
+			Player.Answer("Later");
+			for (int i = 0; i < 4; i++)
+			{
+				reload();
+			}
+			Assert.Equal(1, offers());
+			reload();
+			Assert.Equal(2, offers());
+			Application.SetInternetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
+			TextWriter console = Console.Out;
+			StringWriter log = new StringWriter();
+			Console.SetOut(log);
+			try
+			{
+				Player.Answer("Rate");
+				Player.Wait(1);
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=" + ServicesIds.PlayStoreAppId, log.ToString());
+			reload();
+			Assert.Equal(2, offers());
 		}
 
 		[Fact]
