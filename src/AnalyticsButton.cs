@@ -37,5 +37,6 @@ public class AnalyticsButton : MonoBehaviour
 
     private void SendYMAnalytics()
     {
+        SingletonMonoBehaviour<AnalyticsController>.Instance.LogEvent(category, string.Join(" > ", steps.ToArray()), string.Empty, 0);
     }
 }

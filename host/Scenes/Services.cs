@@ -28,7 +28,7 @@ namespace Host.Scenes
 			Setups.Obj("RateController").AddComponent<RateController>();
 		}
 
-		// Under the map's "Settings" place (where the cameras go up to): title, switches, rate, restore, subscribe; and the open-all button's art.
+		// Under the map's "Settings" place (where the cameras go up to): title, switches, rate, restore, subscribe; and the open-all button's art and analytics.
 		public static void Settings()
 		{
 			Transform settings = GameObject.Find("/Settings").transform;
@@ -53,6 +53,7 @@ namespace Host.Scenes
 			appName.gameObject.AddComponent<LocalizationLabel>().Set("_key", "Feedback.AppName").Set("_labels", new List<tk2dTextMesh> { appName });
 			GameObject openAll = GameObject.Find("OpenAllButton");
 			openAll.AddComponent<LocalizationSprite>().Set("_key", "Sprite.OpenAll.Button").Set("_sprites", new List<tk2dSprite> { openAll.GetComponent<tk2dSprite>() });
+			openAll.AddComponent<AnalyticsButton>().Set("uiItem", openAll.GetComponent<tk2dUIItem>()).Set("category", "Map").Set("steps", new List<string> { "OpenAllButton", "Click" });
 		}
 
 		// The "off" mark shows while the group is off.

@@ -1,5 +1,5 @@
-// Stand-in for the Google Analytics plug-in's GoogleAnalyticsV4 (the plug-in can't be had here): records the calls,
-// sends nothing.
+// Stand-in for the Google Analytics plug-in's GoogleAnalyticsV4 (the plug-in can't be had here): records the calls and
+// prints each event, sends nothing.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -17,5 +17,6 @@ public class GoogleAnalyticsV4 : MonoBehaviour
 	public void LogEvent(string eventCategory, string eventAction, string eventLabel, long value)
 	{
 		LoggedEvents.Add(eventCategory + "/" + eventAction + "/" + eventLabel + "/" + value);
+		Debug.Log("[analytics] " + LoggedEvents[LoggedEvents.Count - 1]);
 	}
 }

@@ -231,10 +231,13 @@ namespace Games.Tests
 		}
 
 		[Fact]
-		public void AnalyticsSessionStarts()
+		public void AnalyticsSessionStartsAndTheOpenAllTapLogsItsEvent()
 		{
-			Start("Logo");
-			Assert.True(Find<GoogleAnalyticsV4>("AnalyticsController").SessionStarted);
+			Map();
+			GoogleAnalyticsV4 analytics = Find<GoogleAnalyticsV4>("AnalyticsController");
+			Assert.True(analytics.SessionStarted);
+			Player.Tap("OpenAllButton");
+			Assert.Equal(new[] { "Map/OpenAllButton > Click//0" }, analytics.LoggedEvents);
 		}
 
 		[Fact]
