@@ -40,6 +40,12 @@ namespace Games.Tests
 			MobileSystemDialog.ShownDialogs.Clear();
 			Appodeal.Calls.Clear();
 			Start("Logo", keepPrefs: keepPrefs);
+			LoadMap();
+		}
+
+		// The map behind the load screen, as the game loads it.
+		private static void LoadMap()
+		{
 			LevelChanger.Instance.StartLoadLevel(LevelId.MenuMap, true);
 			Player.Wait(3);
 		}
@@ -162,21 +168,16 @@ namespace Games.Tests
 		{
 			Map();
 			Func<int> offers = () => MobileSystemDialog.ShownDialogs.Count(d => d.Buttons.Contains("Later"));
-			Action reload = () =>
-			{
-				LevelChanger.Instance.StartLoadLevel(LevelId.MenuMap, true);
-				Player.Wait(3);
-			};
 			Assert.Equal(0, offers());
-			reload();
+			LoadMap();
 			Assert.Equal(1, offers());
 			Player.Answer("Later");
 			for (int i = 0; i < 4; i++)
 			{
-				reload();
+				LoadMap();
 			}
 			Assert.Equal(1, offers());
-			reload();
+			LoadMap();
 			Assert.Equal(2, offers());
 			Application.SetInternetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
 			TextWriter console = Console.Out;
@@ -192,7 +193,7 @@ namespace Games.Tests
 				Console.SetOut(console);
 			}
 			Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=" + ServicesIds.PlayStoreAppId, log.ToString());
-			reload();
+			LoadMap();
 			Assert.Equal(2, offers());
 		}
 
