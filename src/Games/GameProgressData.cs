@@ -39,8 +39,10 @@ namespace Games {
         }
 
         public void Received() {
-            // Relies on IsReceived having been read first; otherwise _isReceived is still null.
-            _isReceived.Value = true;
+            // Read first, so the prefs entry exists even when nothing has asked for it yet.
+            if (!IsReceived) {
+                _isReceived.Value = true;
+            }
             RaiseOnValuesUpdate();
         }
 
