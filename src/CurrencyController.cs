@@ -23,14 +23,15 @@ public class CurrencyController : SingletonMonoBehaviour<CurrencyController> {
     }
 
     public static void AddCurrency(int count, float delay = 0f) {
-        // The tween begins from the stored value, so a running animation jumps to the previous
-        // total.
+        // An earlier count still waiting or running is dropped: the new tween begins from the
+        // stored value, so a running animation jumps to the previous total.
+        DOTween.Kill(CurrencyPrefsName);
         _cachedCurrencyValue = _currencyCount.Value;
         // The total never goes below 0.
         _currencyCount.Value = Mathf.Clamp(_currencyCount.Value + count, 0, int.MaxValue); 
 
         // Counts up over 0.3 s, firing the change event on every step.
-        DOTween.To(() => _cachedCurrencyValue, value => UpdateCurrency(value), _currencyCount.Value, 0.3f).SetDelay(delay);
+        DOTween.To(() => _cachedCurrencyValue, value => UpdateCurrency(value), _currencyCount.Value, 0.3f).SetDelay(delay).SetId(CurrencyPrefsName);
     }
 
     public static void AddCurrency(int count, Vector3 startPoint) {

@@ -91,6 +91,11 @@ public sealed class PopupManager : SingletonMonoBehaviour<PopupManager>
 		if (!_isOpenAnotherPopup)
 		{
 			PopupData @object = PopupDictionary.GetObject(popupId);
+			// An id with no config entry opens nothing.
+			if (@object == null)
+			{
+				return;
+			}
 			if (_activePopup != null)
 			{
 				// Set before Hide so ComleteHidePopup takes the reopen branch instead of releasing
@@ -116,6 +121,11 @@ public sealed class PopupManager : SingletonMonoBehaviour<PopupManager>
 					if (@object.PopupType == PopupType.Blocked)
 					{
 						_popupBackDummy.Show();
+					}
+					else
+					{
+						// A Blocked popup switched for this one left the dummy shown.
+						_popupBackDummy.Hide(0.2f);
 					}
 					// The blocker collider is enabled for every popup type; only Blocked popups
 					// also show the dimming dummy.

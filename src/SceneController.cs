@@ -30,8 +30,12 @@ public class SceneController<T> : BaseMonoBehaviour where T : BaseMonoBehaviour
 
     protected override void OnDestroy()
     {
-        // Clears Instance so a scene loaded later can register its own copy.
-        Instance = null;
+        // Clears Instance so a scene loaded later can register its own copy; a duplicate that
+        // destroyed itself leaves the original's.
+        if (Instance == this)
+        {
+            Instance = null;
+        }
         OnReleaseResource();
     }
 

@@ -182,6 +182,8 @@ public class ScrollableArea : BaseMonoBehaviour
         _touchStartPos = _currentX;
 
         _isFirstUpdate = true;
+        // A swipe whose end was never seen (scrolling turned off mid-swipe) left its sampling on.
+        CancelInvoke("UpdateCameraOffset");
         InvokeRepeating("UpdateCameraOffset", _cameraOffsetUpdateRate, _cameraOffsetUpdateRate);
     }
 
@@ -204,7 +206,7 @@ public class ScrollableArea : BaseMonoBehaviour
         {
             speed = value;
             RoomGoToNewPos(value);
-        }, 0, _swypeEndedTime).SetEase(_swypeEndedEaseType);
+        }, 0, _swypeEndedTime).SetEase(_swypeEndedEaseType).SetTarget(_content);
 
         CancelInvoke("UpdateCameraOffset");
     }

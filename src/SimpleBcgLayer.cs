@@ -26,7 +26,8 @@ public class SimpleBackgroundLayer : MonoBehaviour
 
     public void Init()
     {
-        // Appends to backgroundLayersData without clearing it.
+        // Starts the data anew, so a second Init (the controller enabled again) adds no duplicates.
+        backgroundLayersData.Clear();
         backgroundTiles.ForEach(oneTile => backgroundLayersData.Add(
             new SimpleBackgroundLayerData()
             {

@@ -27,12 +27,10 @@ public class SoundController : SingletonMonoBehaviour<SoundController> {
 		source.volume = volume;
 		source.clip = clip;
 		source.loop = false;
-		// Pitch stays on the pooled source, so later PlayLoop calls inherit it.
 		source.pitch = pitch;
 		source.Play();
-		// Release waits the raw clip length, ignoring pitch, so a sped-up clip holds its source
-		// longer than it plays.
-		StartCoroutine(ReleaseSource(source, clip.length));
+		// Release waits as long as the clip plays at this pitch: half speed holds it twice as long.
+		StartCoroutine(ReleaseSource(source, clip.length / Mathf.Abs(pitch)));
 		releaseQueue.Add(source);
 		source .transform .parent = transform;
 	}
@@ -44,6 +42,8 @@ public class SoundController : SingletonMonoBehaviour<SoundController> {
 		source.volume =  1;
 		source.clip = clip;
 		source.loop = true;
+		// A pitch left on the pooled source by PlaySound is reset.
+		source.pitch = 1;
 		source.Play();
 		source .transform .parent = transform ;
 	}
@@ -62,14 +62,14 @@ public class SoundController : SingletonMonoBehaviour<SoundController> {
 	}
 	
 	public bool IsPlaying (AudioClip clip) {
-		// Null entries are not filtered here, unlike in StopSound.
-		AudioSource  source = sourcesPool.GetAllActiveObjects().Find(obj => obj.clip == clip); 
+		// Null entries are skipped, as in StopSound.
+		AudioSource  source = sourcesPool.GetAllActiveObjects().Find(obj => obj != null && obj.clip == clip); 
 		if (source ==null || !source.isPlaying ) return false;
 		return true;
 	}
 	
 	public void SoftStop(AudioClip  clip , float time ){
-		AudioSource  source = sourcesPool.GetAllActiveObjects().Find(obj => obj.clip == clip); 
+		AudioSource  source = sourcesPool.GetAllActiveObjects().Find(obj => obj != null && obj.clip == clip); 
 		if (source != null  ){
 			// The fade time is clamped to the clip's remaining time.
 			if ( time  > clip .length - source.time){

@@ -39,11 +39,13 @@ public class SoundItem
 	public SoundItem(SoundItem soundItem)
 	{
 		_soundId = soundItem.SoundId;
+		_group = soundItem.Group;
 		_volume = soundItem.Volume;
 		_playOnAwake = soundItem.PlayOnAwake;
 		_loop = soundItem.Loop;
 		_scenes = new List<LevelId>();
 		_scenes.AddRange(soundItem.Scenes);
+		_clipResourcesPath = soundItem.ClipResourcesPath;
 		Clip = soundItem.Clip;
 	}
 

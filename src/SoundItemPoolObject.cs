@@ -21,6 +21,7 @@ public class SoundItemPoolObject : MonoBehaviour
 	private PoolReleaseDelegat _releaseMethod;
 
 	private float _cachedVolume;
+	private float _volumeFactor;
 	private SoundGroup _cachedSoundGroup;
 
 	#endregion Members
@@ -90,15 +91,15 @@ public class SoundItemPoolObject : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// A time of zero or more fades from full level to silence over that time, then stops and
-	/// releases; a negative time stops at once.
+	/// A time of zero or more fades from the current level to silence over that time, then stops
+	/// and releases; a negative time stops at once.
 	/// </summary>
 	private void Stop(float time)
 	{
 		if (time >= 0)
 		{
-			float soundVolume = 1;
-			DOTween.To(()=> soundVolume, (v)=> {SetVolume(v);}, 0, time).OnComplete(() =>
+			float soundVolume = _volumeFactor;
+			DOTween.To(()=> soundVolume, (v)=> {SetVolume(v);}, 0, time).SetTarget(this).OnComplete(() =>
 			{
 				_audioSource.Stop();
 				ReleaseObject();
@@ -163,8 +164,13 @@ public class SoundItemPoolObject : MonoBehaviour
 		SoundItemManager.ReleaseSound(this);
 	}
 
+	/// <summary>
+	/// Also ends this sound's fades, so one still running cannot act on the object once it is
+	/// back in the pool or playing another sound.
+	/// </summary>
 	private void OnDisable()
 	{
+		DOTween.Kill(this);
 		SoundItemManager.OnStopSound -= StopSound;
 		SoundItemManager.OnStopAllSounds -= StopAll;
 		SoundItemManager.OnChangeSoundGroupState -= ChangeSoundGroupState;
@@ -175,25 +181,26 @@ public class SoundItemPoolObject : MonoBehaviour
 	{
 		if (group == _cachedSoundGroup)
 		{
-			_audioSource.volume = state ? _cachedVolume : 0;
+			// The group's saved switch, already set to state, is applied with this sound's factor.
+			SetVolume(_volumeFactor);
 		}
 	}
 
 	public void ChangeSoundVolume(SoundItemManager.SoundKeyType keyType, string key, float volume, float time)
 	{
-		float vol = volume;
+		float vol = _volumeFactor;
 		switch (keyType)
 		{
 			case SoundItemManager.SoundKeyType.key:
 				if (key == SoundKey)
 				{
-					DOTween.To(()=> vol, (v)=> {SetVolume(v);}, volume, time);
+					DOTween.To(()=> vol, (v)=> {SetVolume(v);}, volume, time).SetTarget(this);
 				}
 				break;
 			case SoundItemManager.SoundKeyType.tag:
 				if (key == SoundTag)
 				{
-					DOTween.To(()=> vol, (v)=> {SetVolume(v);}, volume, time);
+					DOTween.To(()=> vol, (v)=> {SetVolume(v);}, volume, time).SetTarget(this);
 				}
 				break;
 		}
@@ -201,6 +208,7 @@ public class SoundItemPoolObject : MonoBehaviour
 
 	private void SetVolume(float volume)
 	{
+		_volumeFactor = volume;
 		// Final level is item volume times the group switch (0 or 1) times the clamped factor:
 		// item 0.8 and factor 0.5 give 0.4, or 0 when the group is off.
 		_audioSource.volume = _cachedVolume * (SoundItemManager.GetSoundGroupState(_cachedSoundGroup) ? 1 : 0) * Mathf.Clamp01(volume);

@@ -122,6 +122,8 @@ namespace Map
 
             yield return new WaitForSeconds(1.0f);
 
+            // The pulse loop stops, so the shrink ends at zero.
+            transform.DOKill();
             transform.DOScale(Vector3.zero, 0.5f).SetEase(Ease.InBack);
 
             yield return new WaitForSeconds(0.5f);

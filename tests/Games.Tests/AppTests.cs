@@ -83,6 +83,11 @@ namespace Games.Tests
 			Assert.Equal(7, buttons.Count);
 			Assert.Equal(4, buttons.Count(b => b.GamesData.IsPremium));
 			Assert.All(buttons, b => Assert.Equal(b.GamesData.IsPremium, b.transform.Find("Lock").gameObject.activeSelf));
+			// A second map controller removes itself as a copy and leaves the first one registered.
+			MenuMapController map = SceneController<MenuMapController>.Instance;
+			Setups.Obj("SecondMenuMapController").AddComponent<MenuMapController>();
+			Player.Frame();
+			Assert.Same(map, SceneController<MenuMapController>.Instance);
 			Player.Tap(buttons.First(b => b.GamesData.IsPremium).name);
 			Assert.Equal(PopupId.OpenAllWithAd, Popup);
 			Player.Wait(0.5f);
@@ -154,6 +159,13 @@ namespace Games.Tests
 			Player.Tap("RewardButton");
 			Assert.Equal(1, PlayerPrefs.GetInt("GameFinishFirst_opened"));
 			Assert.Null(SingletonMonoBehaviour<GamesDataController>.Instance.CheckProgressReward());
+			// Coins that wait for their flight, then coins at once: the label ends at the stored total.
+			CurrencyController.AddCurrency(5, 1.2f);
+			CurrencyController.AddCurrency(5);
+			Player.Wait(2);
+			Assert.Equal("115", Find<tk2dTextMesh>("CurrencyLabel").text);
+			// The finished game's button has shrunk away, its pulse stopped with it.
+			Assert.Equal(Vector3.zero, button.transform.localScale);
 		}
 
 		[Fact]

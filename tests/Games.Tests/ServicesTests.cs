@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using AppodealAds.Unity.Api;
+using Assets.Scripts.Com;
 using Com.Services.PushNotifications;
 using Host;
 using Map;
@@ -148,7 +149,14 @@ namespace Games.Tests
 			Player.Tap("OpenSettingsButton");
 			Player.Wait(1.5f);
 			AudioSource music = Engine.SceneObjects().Select(o => o.GetComponent<SoundItemPoolObject>()).First(s => s?.SoundKey?.StartsWith("bg_music") == true && s.gameObject.activeSelf).GetComponent<AudioSource>();
+			float full = music.volume;
+			// A fade by tag to half the level takes its time, and the switches keep the half.
+			SoundItemManager.ChangeSoundVolume(SoundItemManager.SoundKeyType.tag, "music", 0.5f, 1);
+			Player.Wait(0.5f);
+			Assert.InRange(music.volume, full * 0.6f, full * 0.9f);
+			Player.Wait(1);
 			float volume = music.volume;
+			Assert.Equal(full / 2, volume, 3);
 			Player.Tap("MusicSwitch");
 			Assert.Equal(0f, music.volume);
 			Assert.Equal(0, PlayerPrefs.GetInt("IS_MUSIC_ENABLED"));
@@ -156,6 +164,14 @@ namespace Games.Tests
 			Player.Tap("MusicSwitch");
 			Assert.Equal(volume, music.volume);
 			Assert.True(music.isPlaying);
+			// A one-shot sound stopped with a fade longer than it lasts: the fade leaves the sound that takes its player next.
+			SoundItemManager.PlaySound("sfx common tap_true", "voice");
+			SoundItemManager.StopSound(SoundItemManager.SoundKeyType.tag, "voice", 1);
+			Player.Wait(0.5f);
+			string loop = new[] { "bg_music1", "bg_music2", "bg_music3" }.First(k => !SoundItemManager.IsPlayed(k));
+			SoundItemManager.PlaySound(loop);
+			Player.Wait(1);
+			Assert.True(SoundItemManager.IsPlayed(loop));
 			Player.Tap("SoundSwitch");
 			Assert.Equal(0, PlayerPrefs.GetInt("IS_SOUNDS_ENABLED"));
 			Player.Tap("RateButton");
@@ -213,6 +229,11 @@ namespace Games.Tests
 			Find<GamesCharactersController>("Characters").ShowPraise();
 			Player.Wait(1.5f);
 			Assert.Single(_sounds, s => s.Contains("praise"));
+			// A locale forced in the scene wins over the device's.
+			Start("MenuMap");
+			Setups.Obj("LocalizationController").AddComponent<LocalizationController>().Set("_useForceLang", true).Set("_localeID", "ru");
+			Player.Frame();
+			Assert.Equal("ru", LanguageManager.Instance.CurrentlyLoadedCulture.languageCode);
 		}
 
 		[Fact]

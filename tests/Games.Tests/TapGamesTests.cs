@@ -97,6 +97,16 @@ namespace Games.Tests
 			SceneManager.LoadScene("Music");
 			Player.Wait(0.1f);
 			Assert.NotEqual(first, SceneController<MusicGameController>.Instance.Configs.Parts[0].Measures[0].Voices[0].Notes[0].Name);
+			// The background enabled again lays its tiles anew: those in the chain all move alike.
+			GameObject back = Player.Find("Background");
+			back.SetActive(false);
+			back.SetActive(true);
+			Transform[] tiles = back.transform.Find("Layer_1").Cast<Transform>().ToArray();
+			float[] x = tiles.Select(t => t.position.x).ToArray();
+			Player.Tap("PlayButton");
+			Player.Wait(0.5f);
+			float[] moved = tiles.Select((t, i) => t.position.x - x[i]).Where(d => d < 0).ToArray();
+			Assert.InRange(moved.Max() - moved.Min(), 0, 0.05f);
 
 			Start("MusicPlayerTesting");
 			Player.RealTime = true;

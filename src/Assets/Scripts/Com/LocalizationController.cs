@@ -15,9 +15,12 @@ namespace Assets.Scripts.Com
 		{
 			// Kept across scene loads so the chosen language is not reset on level change.
 			LanguageManager.SetDontDestroyOnLoad ();
-			// With no supported device culture, the language is left unchanged.
+			// The locale forced in the inspector wins; else, with no supported device culture, the
+			// language is left unchanged.
 			SmartCultureInfo supportedLang = LanguageManager.Instance.GetDeviceCultureIfSupported ();
-			if (supportedLang != null) {
+			if (_useForceLang) {
+				LanguageManager.Instance.ChangeLanguage (_localeID);
+			} else if (supportedLang != null) {
 				Debug.Log (supportedLang.languageCode);
 				LanguageManager.Instance.ChangeLanguage (supportedLang);
 			} else {
