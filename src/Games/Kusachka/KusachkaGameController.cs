@@ -26,7 +26,7 @@ namespace Games.Kusachka
 
 		protected override KusachkaConfigs LoadMiniGameConfig()
 		{
-			return FileManager.LoadConfigFromResources<KusachkaConfigs>(@"Games/GameAquariumConfig");
+			return FileManager.LoadConfigFromResources<KusachkaConfigs>(@"Games/GameKusachkaConfig");
 		}
 
 		protected override void OnInitGame()

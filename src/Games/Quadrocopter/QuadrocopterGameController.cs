@@ -23,7 +23,7 @@ namespace Games.Quadrocopter
 
         protected override QuadrocopterConfig LoadMiniGameConfig()
         {
-            return FileManager.LoadConfigFromResources<QuadrocopterConfig>("Games/GameAquariumConfig");
+            return FileManager.LoadConfigFromResources<QuadrocopterConfig>("Games/GameQuadrocopterConfig");
         }
 
         protected override void OnStartGame()
