@@ -57,9 +57,11 @@ namespace Games.Tests
 		{
 			StartBought("WreckingTap");
 			WreckingTapGameController game = SceneController<WreckingTapGameController>.Instance;
+			// Critters come faster than they hide: left alone, all are soon up, and spawning goes on.
+			game.Set("timeBetweenShowWreckingObjects", 0.2f);
 			WreckingObject[] critters = Engine.SceneObjects().Select(o => o.GetComponent<WreckingObject>()).Where(c => c != null).ToArray();
 			Player.Tap(critters[0].transform.GetChild(0).name);
-			Player.Wait(1);
+			Player.Wait(3);
 			Assert.Equal(0f, game.Progress);
 			Assert.Equal(0f, Find<tk2dSprite>("Net").color.a);
 			for (int i = 1; i <= 5; i++)

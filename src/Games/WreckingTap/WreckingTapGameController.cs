@@ -84,11 +84,11 @@ namespace Games.WreckingTap
                 yield return new WaitForSeconds(timeBetweenShowWreckingObjects);
                 if (!spawnPause)
                 {
-                    // If every object is busy the list is empty, so the random pick must cope with
-                    // that.
+                    // With every object busy the list is empty and the pick null, so none is shown.
                     var objs = room.WreckingObjects.FindAll(obj => !obj.InProgress());
                     WreckingObject wreckingObj = objs.GetRandomItem();
-                    wreckingObj.Show();
+                    if (wreckingObj != null)
+                        wreckingObj.Show();
                 }
             }
         }
