@@ -33,6 +33,13 @@ namespace Games.Tests
 			StartBought("Flappy");
 			FlappyGameController game = SceneController<FlappyGameController>.Instance;
 			Transform player = Player.Find("Player").transform;
+			// Tiles 7.68 wide: the float steps of their scroll miss -7.68 by a hair.
+			Transform[] tiles = Player.Find("Background").transform.Cast<Transform>().ToArray();
+			Find<MovingObject>("Background").Set("_offset", 7.68f);
+			for (int i = 0; i < tiles.Length; i++)
+			{
+				tiles[i].localPosition = Vector3.right * 7.68f * i;
+			}
 			Player.Wait(1);
 			Assert.Equal(GameStates.init, game.GameState);
 			Assert.Equal(0f, player.position.y);
@@ -43,6 +50,12 @@ namespace Games.Tests
 				Fly(player, 0);
 			}
 			Assert.Equal(101, PlayerPrefs.GetInt("CURRENCY", 100));
+			// 20 s more: each tile that reached -7.68 is still put back behind the others.
+			for (int i = 0; i < 600; i++)
+			{
+				Fly(player, 0);
+			}
+			Assert.All(tiles, t => Assert.InRange(t.localPosition.x, -7.7f, 15.4f));
 			for (int i = 0; i < 900 && game.GameState == GameStates.play; i++)
 			{
 				Fly(player, 1.3f);

@@ -53,9 +53,9 @@ namespace Games.Flappy
 
             foreach (var moveObject in _moveObjects)
             {
-                // Exact float equality: the tile is only wrapped if it lands exactly on -_offset.
-                // Tiles are assumed spaced by _offset from 0.
-                if (moveObject.localPosition.x == -1 * _offset)
+                // The tile left of -_offset / 2 is the one that reached -_offset, give or take the
+                // float error of its steps. Tiles are assumed spaced by _offset from 0.
+                if (moveObject.localPosition.x < -_offset / 2)
                 {
                     // With 3 tiles of width 10, a tile at -10 moves to 20, behind the others.
                     moveObject.localPosition = new Vector3(moveObject.localPosition.x + (_offset * _moveObjects.Count), moveObject.localPosition.y, moveObject.localPosition.z);
