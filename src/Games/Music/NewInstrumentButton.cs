@@ -70,11 +70,11 @@ namespace Games.Music
 			{
 				if (!sparkSpawner.SpawnedSparks.IsNullOrEmpty())
 				{
-					// Takes the first spark ahead of the catch point in x order; throws if every
+					// Takes the first spark ahead of the catch point in x order; none if every
 					// spark has already passed it.
-					MusicSparkController closeSpark = sparkSpawner.SpawnedSparks.First(obj => obj.transform.position.x > catchPivot.position.x);
+					MusicSparkController closeSpark = sparkSpawner.SpawnedSparks.FirstOrDefault(obj => obj.transform.position.x > catchPivot.position.x);
 
-					if (transform.position.y != closeSpark.transform.position.y)
+					if (closeSpark != null && transform.position.y != closeSpark.transform.position.y)
 					{
 						if (!DOTween.IsTweening(transform))
 						{

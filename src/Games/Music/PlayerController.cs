@@ -26,12 +26,12 @@ namespace Games.Music
 			{
 				if(!sparkSpawner.SpawnedSparks.IsNullOrEmpty())
 				{
-					MusicSparkController closeSpark = sparkSpawner.SpawnedSparks.First(obj => obj.transform.position.x > catchPoint.position.x);
+					MusicSparkController closeSpark = sparkSpawner.SpawnedSparks.FirstOrDefault(obj => obj.transform.position.x > catchPoint.position.x);
 
 
 					// Skips when already level with the spark or still moving, so taps don't stack
 					// tweens.
-					if(transform.position.y == closeSpark.transform.position.y || DOTween.IsTweening(transform))
+					if(closeSpark == null || transform.position.y == closeSpark.transform.position.y || DOTween.IsTweening(transform))
 						return;
 
 					// Relative move by the gap between spark and catch point aligns the catch
