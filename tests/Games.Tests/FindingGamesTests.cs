@@ -10,9 +10,10 @@ namespace Games.Tests
 {
 	public class FindingGamesTests : Play
 	{
-		// The light spot is dragged twice: a far target is reached by the second drag.
+		// The light spot is dragged three times: a far target is reached by the third drag.
 		private static void Light(Transform target)
 		{
+			Player.Drag("Flashlight", target.position.x, target.position.y);
 			Player.Drag("Flashlight", target.position.x, target.position.y);
 			Player.Drag("Flashlight", target.position.x, target.position.y);
 		}

@@ -53,7 +53,7 @@ namespace Games.Aquarium
 	}
 
 	/// <summary>
-	/// With both touch and mouse down, the flashlight moves twice in one frame.
+	/// The mouse is read only without a touch, as a touch also reports mouse button 0.
 	/// </summary>
 	private void Update()
 	{
@@ -62,8 +62,7 @@ namespace Games.Aquarium
 			Vector3 toWorldPos = camera.ScreenCamera.ScreenToWorldPoint(Input.GetTouch(0).position);
 			flashlight.position = Vector3.MoveTowards(flashlight.position, new Vector3(toWorldPos.x, toWorldPos.y, flashlight.position.z), flashlightSpeed * Time.deltaTime);
 		}
-
-		if (Input.GetMouseButton(0))
+		else if (Input.GetMouseButton(0))
 		{
 			Vector3 toWorldPos = camera.ScreenCamera.ScreenToWorldPoint(Input.mousePosition);
 			flashlight.position = Vector3.MoveTowards(flashlight.position, new Vector3(toWorldPos.x, toWorldPos.y, flashlight.position.z), flashlightSpeed * Time.deltaTime);

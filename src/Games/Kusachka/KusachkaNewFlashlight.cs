@@ -70,8 +70,7 @@ namespace Games.Kusachka
 
         private void Update()
         {
-            // Touch and mouse are both applied, so on a frame with both the flashlight can step
-            // twice.
+            // The mouse is read only without a touch, as a touch also reports mouse button 0.
             if (Input.touchCount > 0)
             {
                 var touchWorldPos = camera.ScreenCamera.ScreenToWorldPoint(Input.GetTouch(0).position);
@@ -81,8 +80,7 @@ namespace Games.Kusachka
                     Vector3.MoveTowards(flashlight.position, new Vector3(touchWorldPos.x, touchWorldPos.y, flashlight.position.z),
                         flashlightSpeed * Time.deltaTime);
             }
-
-            if (Input.GetMouseButton(0))
+            else if (Input.GetMouseButton(0))
             {
                 var mouseWorldPos = camera.ScreenCamera.ScreenToWorldPoint(Input.mousePosition);
                 flashlight.position =
