@@ -112,7 +112,7 @@ namespace Games.WreckingTap
             }
             else
             {
-                jarObj.DOMove(jarOffScreenPoint.position, 0.4f).SetEase(Ease.OutSine);
+                jarObj.DOMove(jarOffScreenPoint.position, 0.4f).SetEase(Ease.OutSine).OnComplete(() => jarCollider.enabled = true);
 
                 yield return new WaitForSeconds(0.4f);
 
@@ -124,8 +124,8 @@ namespace Games.WreckingTap
         }
 
         /// <summary>
-        /// Ignored during an add or while the jar is moving. The collider stays off until HideJar's
-        /// tween ends, so a tap cannot retrigger it while the jar is shown.
+        /// Ignored during an add or while the jar is moving. The collider stays off until the jar is
+        /// off screen again, so a tap cannot retrigger it while the jar is shown.
         /// </summary>
         private void ShowJar()
         {
@@ -141,8 +141,8 @@ namespace Games.WreckingTap
 
         private void HideJar()
         {
-            // If skipped because of an add or a running tween, the collider stays disabled until a
-            // later hide succeeds.
+            // If skipped because of an add, or its tween is killed by one, the add's move off screen
+            // re-enables the collider.
             if (addAnimationInProgress || DOTween.IsTweening(jarObj))
                 return;
             jarObj.DOMove(jarOffScreenPoint.position, 0.5f).SetEase(Ease.OutSine).OnComplete(() => jarCollider.enabled = true);
