@@ -135,7 +135,7 @@ namespace Games.Faces
         private void ChangeColor(Color startColor, Color endColor)
         {
             if (_progressbarColorTween != null)
-                DOTween.Kill(_progressbarColorTween);
+                _progressbarColorTween.Kill(true);
             // The Yoyo loop of 2 flashes to the end colour and back to the current one. startColor
             // is not used.
             _progressbarColorTween = DOTween.To(() => _progressbarSprite.color, newColor => _progressbarSprite.color = newColor, endColor, .15f).SetLoops(2, LoopType.Yoyo);
