@@ -43,8 +43,8 @@ namespace Games.Cleaning
 
 		/// <summary>
 		/// Keeps a random count of tasks per type between MinCount and MaxCount inclusive and
-		/// deactivates the rest. If the roll is not below the scene count, nothing is removed, yet
-		/// the roll is still added to the total.
+		/// deactivates the rest. If the roll is not below the scene count, nothing is removed; the
+		/// total counts the tasks kept.
 		/// </summary>
 		protected override void OnInitGame()
 		{
@@ -59,9 +59,9 @@ namespace Games.Cleaning
 					var task = taskData.Tasks.RemoveRandomItem();
 					task.Deactivate();
 				}
-				// The total is the sum of the rolls and is the divisor for Progress, so it must
+				// The total is the sum of the tasks kept and is the divisor for Progress, so it must
 				// stay fixed once the game starts.
-				this._totalCount += numToSpawn;
+				this._totalCount += taskData.Tasks.Count;
 			}
 		}
 

@@ -53,12 +53,13 @@ namespace Games.PlaceItems
 			_itemsCount = UnityEngine.Random.Range(Configs.MinCountItems, Configs.MaxCountItems + 1);
 
 			// Removes random pairs until only _itemsCount remain; if the config asks for more than
-			// exist, all stay active.
+			// exist, all stay active and _itemsCount becomes their number.
 			while (_itemsCount < _itemsSpawnData.Count)
 			{
 				PlaceItemsSpawnData itemSpawnData = _itemsSpawnData.RemoveRandomItem();
 				itemSpawnData.Deactivate();
 			}
+			_itemsCount = _itemsSpawnData.Count;
 
 			int itemId = 0;
 			// Ids run 0..n-1 over the remaining pairs, pairing each item with its target.
