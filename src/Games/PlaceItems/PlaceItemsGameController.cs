@@ -70,7 +70,7 @@ namespace Games.PlaceItems
 		{
 			base.OnStartGame();
 
-			SoundItemManager.PlayLocalizedSound(new List<string> { "Audio.Games.PlaceItem.Enter1", "Audio.Games.PlaceItem.Enter1" }.GetRandomItem());
+			SoundItemManager.PlayLocalizedSound(new List<string> { "Audio.Games.PlaceItem.Enter1", "Audio.Games.PlaceItem.Enter2" }.GetRandomItem());
 		}
 
 		public void CompleteItem(PlaceItemsTarget itemTarget)
