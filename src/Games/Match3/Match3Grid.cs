@@ -59,13 +59,15 @@ namespace Games.Match3
         {
             InitGemBg();
             // The grid is regenerated until the starting board has no ready-made matches and at
-            // least one move. Every pass creates new gem objects.
+            // least one move. Every pass replaces the gem objects of the one before.
             while (true)
             {
                 for (var row = 0; row < SceneController<Match3GameController>.Instance.Configs.GridConfig.RowCount; row++)
                 {
                     for (var col = 0; col < SceneController<Match3GameController>.Instance.Configs.GridConfig.ColumnCount; col++)
                     {
+                        if (_grid[row, col] != null)
+                            Destroy(_grid[row, col].gameObject);
                         var newGem = Instantiate(_gemPrefab);
                         newGem.transform.parent = _gemParent;
                         newGem.transform.localScale = Vector3.one;
