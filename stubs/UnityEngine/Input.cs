@@ -56,7 +56,6 @@ namespace UnityEngine
 				else if (e.kind == Ev.Down) touch = new Touch { position = e.pos, phase = TouchPhase.Began };
 				else if (touch.HasValue && e.kind == Ev.Move)
 				{
-					Touch t = touch.Value;
 					touch = new Touch { position = e.pos, phase = TouchPhase.Moved };
 				}
 				else if (touch.HasValue && e.kind == Ev.Up) touch = new Touch { position = touch.Value.position, phase = TouchPhase.Ended };
