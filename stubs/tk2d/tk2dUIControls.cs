@@ -64,7 +64,8 @@ public class tk2dUIDragItem : tk2dUIItemListener
 
 // Shrinks its transform while its item is pressed and gives the scale back on release.
 public class tk2dUITweenItem : tk2dUIItemListener
-{	public Vector3 onDownScale = new Vector3(0.9f, 0.9f, 0.9f);
+{
+	public Vector3 onDownScale = new Vector3(0.9f, 0.9f, 0.9f);
 
 	Vector3 upScale;
 	bool down;
