@@ -152,20 +152,20 @@ namespace UnityEngine
 			Func<float, float> dist = s => (box.ClosestPoint(o + d * s) - (o + d * s)).magnitude;
 			float eps = 1E-04f * (1f + r);
 			if (r <= 0f || dist(t0) <= r + eps) return true;
-			float lo2 = t0, hi2 = t1;
+			float closestLo = t0, closestHi = t1;
 			for (int k = 0; k < 60; k++)
 			{
-				float m1 = lo2 + (hi2 - lo2) / 3f, m2 = hi2 - (hi2 - lo2) / 3f;
-				if (dist(m1) <= dist(m2)) hi2 = m2; else lo2 = m1;
+				float m1 = closestLo + (closestHi - closestLo) / 3f, m2 = closestHi - (closestHi - closestLo) / 3f;
+				if (dist(m1) <= dist(m2)) closestHi = m2; else closestLo = m1;
 			}
-			if (dist(lo2) > r + eps) return false;
-			float a2 = t0, b2 = lo2;
+			if (dist(closestLo) > r + eps) return false;
+			float miss = t0, hit = closestLo;
 			for (int k = 0; k < 40; k++)
 			{
-				float mid = (a2 + b2) / 2f;
-				if (dist(mid) <= r + eps) b2 = mid; else a2 = mid;
+				float mid = (miss + hit) / 2f;
+				if (dist(mid) <= r + eps) hit = mid; else miss = mid;
 			}
-			t = b2;
+			t = hit;
 			return true;
 		}
 
