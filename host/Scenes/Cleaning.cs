@@ -17,7 +17,7 @@ namespace Host.Scenes
 				Common.GameParts parts = Common.Game();
 				GameObject room = Setups.Obj("Room");
 				Transform help = Setups.Obj("Help").transform;
-				GameObject set = Setups.Obj("Tools", (Transform)null, 0, -2.8f, -2);
+				GameObject set = Setups.Obj("Tools", null, 0, -2.8f, -2);
 				CleaningInstrumentSet instrumentSet = set.AddComponent<CleaningInstrumentSet>();
 				List<CleaningTaskSpawnData> data = new List<CleaningTaskSpawnData>();
 				List<CleaningInstrument> tools = new List<CleaningInstrument>();

@@ -20,7 +20,7 @@ namespace Host.Scenes
 					levels.Add(Common.Sprite("Level_" + i, city.transform, 6 * i - 2, i % 2 == 0 ? 1 : -1).transform);
 				}
 
-				GameObject heroes = Setups.Obj("Heroes", (Transform)null, 100);
+				GameObject heroes = Setups.Obj("Heroes", null, 100);
 				List<tk2dSprite> quamedor = new List<tk2dSprite>();
 				List<tk2dTextMesh> names = new List<tk2dTextMesh>(), shadows = new List<tk2dTextMesh>();
 				for (int i = 1; i <= 4; i++)
@@ -31,7 +31,7 @@ namespace Host.Scenes
 					names.Add(Common.Text("HeroName_" + i, hero, "", 0, -2.5f));
 				}
 
-				GameObject help = Setups.Obj("ReadyForHelp", (Transform)null, 200);
+				GameObject help = Setups.Obj("ReadyForHelp", null, 200);
 				Camera helpCamera = Setups.Obj("HelpCamera", help, 0, 0, -10).AddComponent<Camera>();
 				helpCamera.orthographic = true;
 				helpCamera.orthographicSize = 3.84f;

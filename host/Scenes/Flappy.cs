@@ -14,7 +14,7 @@ namespace Host.Scenes
 			{
 				Common.GameParts parts = Common.Game();
 				parts.ProgressBar.gameObject.SetActive(false);
-				Transform background = Setups.Obj("Background", (Transform)null, 0, 0, 5).transform;
+				Transform background = Setups.Obj("Background", null, 0, 0, 5).transform;
 				List<Transform> tiles = new List<Transform>();
 				for (int i = 0; i < 3; i++)
 				{
@@ -24,7 +24,7 @@ namespace Host.Scenes
 				Wall("Ground", null, -3.84f, -1, 12);
 				Wall("Ceiling", null, 3.84f, 1, 12);
 
-				Transform row = Setups.Obj("Obstacles", (Transform)null).transform;
+				Transform row = Setups.Obj("Obstacles").transform;
 				List<FlappyObstacle> obstacles = new List<FlappyObstacle>();
 				for (int i = 1; i <= 4; i++)
 				{
@@ -47,7 +47,7 @@ namespace Host.Scenes
 				FlappyPlayerController controller = player.AddComponent<FlappyPlayerController>().Set("_fixikSprite", player.GetComponent<tk2dSprite>())
 					.Set("_physicBody", player.AddComponent<FlappyPlayerPhysicBody>()).Set("_movement", player.AddComponent<FlappyPlayerMovement>());
 
-				Setups.Obj("GameController", (Transform)null).AddComponent<FlappyGameController>()
+				Setups.Obj("GameController").AddComponent<FlappyGameController>()
 					.Set("_gameId", GamesId.flappy).Set("_effectParent", parts.EffectParent)
 					.Set("_effects", new List<GameObject> { Resources.Load<GameObject>("MiniGames/Effects/Stars") })
 					.Set("_playerController", controller).Set("_spawnerController", spawner);

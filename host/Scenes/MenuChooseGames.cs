@@ -16,7 +16,7 @@ namespace Host.Scenes
 				Camera camera = Common.MainCamera();
 				Setups.Button<LevelChangerButton>("BackButton", Setups.Obj("GUI", camera.transform, 0, 0, 9).transform, -4.5f, 3.2f).Set("_levelId", LevelId.MenuMap);
 				Transform content = Setups.Obj("Content").transform;
-				Transform marks = Setups.Obj("PageMarks", (Transform)null, 0, -3.4f).transform;
+				Transform marks = Setups.Obj("PageMarks", null, 0, -3.4f).transform;
 				List<MenuChooseLevelButton> buttons = new List<MenuChooseLevelButton>();
 				List<GameObject> pageMarks = new List<GameObject>();
 				GamesId[] games = (GamesId[])Enum.GetValues(typeof(GamesId));

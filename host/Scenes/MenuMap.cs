@@ -34,7 +34,7 @@ namespace Host.Scenes
 				};
 				Transform close = Setups.Button<MenuMapCloseSettingsButton>("CloseSettingsButton", gui, -4.5f, 3.2f).transform;
 				close.localScale = Vector3.zero;
-				Common.Text("SettingsTitle", Setups.Obj("Settings", (Transform)null, 0, 15.36f).transform, "", 0, 3);
+				Common.Text("SettingsTitle", Setups.Obj("Settings", null, 0, 15.36f).transform, "", 0, 3);
 
 				GameObject map = Setups.Obj("Map");
 				Transform content = Setups.Obj("MapContent", map).transform;

@@ -19,7 +19,7 @@ namespace Host.Scenes
 				SoundPlayer player = Player();
 				ManualPlayerTesting manual = player.gameObject.AddComponent<ManualPlayerTesting>().Set("player", player);
 
-				Transform back = Setups.Obj("Background", (Transform)null, 0, -3.84f, 5).transform;
+				Transform back = Setups.Obj("Background", null, 0, -3.84f, 5).transform;
 				List<SimpleBackgroundLayer> layers = new List<SimpleBackgroundLayer>();
 				for (int i = 1; i <= 2; i++)
 				{
@@ -36,7 +36,7 @@ namespace Host.Scenes
 				SimpleBackgroundController background = back.gameObject.AddComponent<SimpleBackgroundController>()
 					.Set("backgroundConfig", layers).Set("backgroundCamera", parts.Tk2dCamera);
 
-				Transform sparks = Setups.Obj("Sparks", (Transform)null).transform;
+				Transform sparks = Setups.Obj("Sparks").transform;
 				GameObject spark = Common.Sprite("Spark", sparks).gameObject;
 				SphereCollider trigger = spark.AddComponent<SphereCollider>();
 				trigger.isTrigger = true;
@@ -72,7 +72,7 @@ namespace Host.Scenes
 				{
 					configs.Add(Resources.Load<TextAsset>("SongsConfig/" + song));
 				}
-				Setups.Obj("GameController", (Transform)null).AddComponent<MusicGameController>()
+				Setups.Obj("GameController").AddComponent<MusicGameController>()
 					.Set("_gameId", GamesId.music).Set("progressBar", parts.ProgressBar)
 					.Set("player", player).Set("spawner", spawner).Set("background", background).Set("configs", configs).Set("simla", catcher);
 			});
@@ -88,8 +88,8 @@ namespace Host.Scenes
 		// The song player with the note pool and a holder for every instrument; each holder's notes are blank clips named C4 to C5.
 		private static SoundPlayer Player()
 		{
-			Setups.Obj("SoundController", (Transform)null).AddComponent<SoundController>();
-			GameObject go = Setups.Obj("SoundPlayer", (Transform)null);
+			Setups.Obj("SoundController").AddComponent<SoundController>();
+			GameObject go = Setups.Obj("SoundPlayer");
 			List<AudioClip> notes = new List<AudioClip>();
 			foreach (string name in new[] { "C4", "D4", "E4", "F4", "G4", "A4", "B4", "C5" })
 			{

@@ -42,7 +42,7 @@ namespace Host.Scenes
 				List<ParticleSystem> confetti = new List<ParticleSystem>();
 				for (int i = 1; i <= 2; i++)
 				{
-					confetti.Add(Setups.Obj("Confetti_" + i, (Transform)null, i == 1 ? -3 : 3, 3, -2).AddComponent<ParticleSystem>());
+					confetti.Add(Setups.Obj("Confetti_" + i, null, i == 1 ? -3 : 3, 3, -2).AddComponent<ParticleSystem>());
 				}
 				Setups.Obj("GameController").AddComponent<PlaceItemsGameController>()
 					.Set("_gameId", GamesId.placeItems).Set("progressBar", parts.ProgressBar).Set("_effectParent", parts.EffectParent)

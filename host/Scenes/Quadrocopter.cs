@@ -30,7 +30,7 @@ namespace Host.Scenes
 			Engine.RegisterScene("Quadrocopter", () =>
 			{
 				Common.GameParts parts = Common.Game();
-				GameObject train = Setups.Obj("Train", (Transform)null, -20, -2);
+				GameObject train = Setups.Obj("Train", null, -20, -2);
 				Common.Sprite("Locomotive", train.transform, 4.5f, 0.5f);
 				List<Transform> wps = new List<Transform>();
 				for (int i = 1; i <= 2; i++)
@@ -52,12 +52,12 @@ namespace Host.Scenes
 					.Set("_trainAnimator", train.AddComponent<Animator>()).Set("_boxPatterns", patterns).Set("_boxPatternsWps", wps).Set("_content", content);
 				GameObject drone = Common.Sprite("Drone", null, 0, 18.8f).gameObject;
 				drone.transform.position = new Vector3(0, 18.8f, -3);
-				drone.AddComponent<QuadrocopterDrone>().Set("_topWp", Setups.Obj("DroneTopWp", (Transform)null, 0, 18.8f, -3).transform)
-					.Set("_bottomWp", Setups.Obj("DroneBottomWp", (Transform)null, 0, 2, -3).transform);
+				drone.AddComponent<QuadrocopterDrone>().Set("_topWp", Setups.Obj("DroneTopWp", null, 0, 18.8f, -3).transform)
+					.Set("_bottomWp", Setups.Obj("DroneBottomWp", null, 0, 2, -3).transform);
 				List<ParticleSystem> fireworks = new List<ParticleSystem>();
 				for (int i = 1; i <= 2; i++)
 				{
-					fireworks.Add(Setups.Obj("Fireworks_" + i, (Transform)null, i == 1 ? -3 : 3, 2.5f, -2).AddComponent<ParticleSystem>());
+					fireworks.Add(Setups.Obj("Fireworks_" + i, null, i == 1 ? -3 : 3, 2.5f, -2).AddComponent<ParticleSystem>());
 				}
 				Setups.Obj("GameController").AddComponent<QuadrocopterGameController>()
 					.Set("_gameId", GamesId.quadrocopter).Set("progressBar", parts.ProgressBar).Set("_effectParent", parts.EffectParent)
@@ -70,7 +70,7 @@ namespace Host.Scenes
 		// A row of boxes between its two borders.
 		private static QuadrocopterPanel Panel(int n, float y)
 		{
-			GameObject panel = Setups.Obj("Panel_" + n, (Transform)null, 0, y);
+			GameObject panel = Setups.Obj("Panel_" + n, null, 0, y);
 			return panel.AddComponent<QuadrocopterPanel>().Set("_boxesRoot", Setups.Obj("BoxesRoot_" + n, panel.transform, -3.5f).transform)
 				.Set("_panelLeftBorderWp", Setups.Obj("LeftBorder_" + n, panel.transform, -3.5f).transform).Set("_panelRightBorderWp", Setups.Obj("RightBorder_" + n, panel, 3.5f).transform);
 		}

@@ -31,7 +31,7 @@ namespace Host.Scenes
 				Transform camera = parts.Camera.transform, gui = parts.BackButton.transform.parent;
 				parts.Characters.transform.SetParent(camera, false);
 				parts.Characters.transform.localPosition = new Vector3(0, 0, 10);
-				Setups.Obj("Rails", (Transform)null, 12, -2.25f).AddComponent<BoxCollider>().size = new Vector3(50, 0.5f, 2);
+				Setups.Obj("Rails", null, 12, -2.25f).AddComponent<BoxCollider>().size = new Vector3(50, 0.5f, 2);
 				List<TrainPathPart> path = new List<TrainPathPart>();
 				List<RailroadBrokenObject> broken = new List<RailroadBrokenObject>();
 				List<RailRoadLog> logs = new List<RailRoadLog>();

@@ -29,7 +29,7 @@ namespace Host.Scenes
 				float[] xs = { -6.5f, -2, 2, 6.5f };
 				for (int c = 0; c < xs.Length; c++)
 				{
-					GameObject column = Setups.Obj("Column_" + (c + 1), (Transform)null, xs[c], 0, -1);
+					GameObject column = Setups.Obj("Column_" + (c + 1), null, xs[c], 0, -1);
 					List<Transform> points = new List<Transform>();
 					for (int p = 0; p < 3; p++)
 					{
@@ -58,7 +58,7 @@ namespace Host.Scenes
 		// A character: its drop collider and the fill that shows how full it is.
 		private static VitaminFixicController Fixic(string name, float x, params VitaminIDs[] accepted)
 		{
-			GameObject go = Setups.Obj(name, (Transform)null, x, -2, 1);
+			GameObject go = Setups.Obj(name, null, x, -2, 1);
 			go.AddComponent<tk2dSprite>();
 			tk2dClippedSprite fill = Setups.Obj(name + "Fill", go, 0, 0, -0.1f).AddComponent<tk2dClippedSprite>();
 			return go.AddComponent<VitaminFixicController>().Set("collider", go.AddComponent<BoxCollider>())

@@ -15,7 +15,7 @@ namespace Host.Scenes
 			Engine.RegisterScene("WreckingTap", () =>
 			{
 				Common.GameParts parts = Common.Game();
-				Transform world = Setups.Obj("World", (Transform)null, 0, 0, 1).transform;
+				Transform world = Setups.Obj("World", null, 0, 0, 1).transform;
 
 				tk2dSprite net = Common.Sprite("Net", null, 0, 0, 0);
 				WreckingTapNetTrapController trap = net.gameObject.AddComponent<WreckingTapNetTrapController>().Set("net", net);
@@ -42,7 +42,7 @@ namespace Host.Scenes
 				item.sendMessageTarget = jar.gameObject;
 				item.SendMessageOnClickMethodName = "ShowJar";
 
-				Setups.Obj("GameController", (Transform)null).AddComponent<WreckingTapGameController>()
+				Setups.Obj("GameController").AddComponent<WreckingTapGameController>()
 					.Set("_gameId", GamesId.wreckingTap).Set("progressBar", parts.ProgressBar)
 					.Set("wreckingNet", trap).Set("wreckingJar", jars).Set("worldParent", world);
 			});
@@ -50,7 +50,7 @@ namespace Host.Scenes
 
 		private static Transform Point(string name, float x, float y)
 		{
-			return Setups.Obj(name, (Transform)null, x, y).transform;
+			return Setups.Obj(name, null, x, y).transform;
 		}
 
 		// A room prefab: a critter behind each hideout, tappable (Critter_N) while it is up.
