@@ -164,21 +164,21 @@ namespace Host
 			return "ok";
 		}
 
-		public static string Command(string[] w)
+		public static string Command(string[] words)
 		{
-			Func<int, float> f = i => float.Parse(w[i], CultureInfo.InvariantCulture);
-			switch (w[0])
+			Func<int, float> number = i => float.Parse(words[i], CultureInfo.InvariantCulture);
+			switch (words[0])
 			{
-				case "wait": Wait(f(1)); return "ok";
-				case "tap": Tap(w[1]); return "ok";
-				case "drag": Drag(w[1], f(2), f(3)); return "ok";
-				case "key": Engine.KeyPress(Enum.Parse<KeyCode>(w[1])); Frame(); return "ok";
-				case "tilt": Engine.SetAcceleration(new Vector3(f(1), f(2), f(3))); Frame(); return "ok";
+				case "wait": Wait(number(1)); return "ok";
+				case "tap": Tap(words[1]); return "ok";
+				case "drag": Drag(words[1], number(2), number(3)); return "ok";
+				case "key": Engine.KeyPress(Enum.Parse<KeyCode>(words[1])); Frame(); return "ok";
+				case "tilt": Engine.SetAcceleration(new Vector3(number(1), number(2), number(3))); Frame(); return "ok";
 				case "pause": Engine.ApplicationPause(true); Frame(); return "ok";
 				case "resume": Engine.ApplicationPause(false); Frame(); return "ok";
-				case "show": return Show(w.Length > 1 ? w[1] : null);
+				case "show": return Show(words.Length > 1 ? words[1] : null);
 				case "scene": return SceneManager.GetActiveScene().name;
-				case "answer": return Answer(string.Join(" ", w.Skip(1)));
+				case "answer": return Answer(string.Join(" ", words.Skip(1)));
 				default: return "commands: wait S | tap NAME | drag NAME X Y | key NAME | tilt X Y Z | pause | resume | show [NAME] | scene | answer BUTTON | quit";
 			}
 		}
