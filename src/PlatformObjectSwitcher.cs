@@ -18,16 +18,14 @@ public class PlatformObjectSwitcher : MonoBehaviour
 
 		public void SetActive(bool isActive)
 		{
-			GameObject[] array = enabledObjects;
-			foreach (GameObject gameObject in array)
+			foreach (GameObject enabledObject in enabledObjects)
 			{
-				gameObject.SetActive(isActive);
+				enabledObject.SetActive(isActive);
 			}
-			array = disabledObjects;
-			foreach (GameObject gameObject2 in array)
+			foreach (GameObject disabledObject in disabledObjects)
 			{
 				// Objects in disabledObjects always get the opposite of isActive.
-				gameObject2.SetActive(!isActive);
+				disabledObject.SetActive(!isActive);
 			}
 		}
 	}
