@@ -73,12 +73,12 @@ public sealed class PopupManager : SingletonMonoBehaviour<PopupManager>
 	{
 		// The popups camera and its PopupDummy come from one prefab; the dummy must be a child of
 		// it.
-		GameObject gameObject = Instantiate(Resources.Load(PopupsCameraResourcesPath)) as GameObject;
-		_popupsCamera = gameObject.GetComponent<Camera>();
-		TK2DCamera = gameObject.GetComponent<tk2dCamera>();
-		gameObject.transform.SetParent(transform);
-		gameObject.transform.localPosition = new Vector3(0f, 0f, -200f);
-		_popupBackDummy = gameObject.GetComponentInChildren<PopupDummy>();
+		GameObject popupsCameraObject = Instantiate(Resources.Load(PopupsCameraResourcesPath)) as GameObject;
+		_popupsCamera = popupsCameraObject.GetComponent<Camera>();
+		TK2DCamera = popupsCameraObject.GetComponent<tk2dCamera>();
+		popupsCameraObject.transform.SetParent(transform);
+		popupsCameraObject.transform.localPosition = new Vector3(0f, 0f, -200f);
+		_popupBackDummy = popupsCameraObject.GetComponentInChildren<PopupDummy>();
 	}
 
 	/// <summary>
@@ -90,9 +90,9 @@ public sealed class PopupManager : SingletonMonoBehaviour<PopupManager>
 	{
 		if (!_isOpenAnotherPopup)
 		{
-			PopupData @object = PopupDictionary.GetObject(popupId);
+			PopupData popupData = PopupDictionary.GetObject(popupId);
 			// An id with no config entry opens nothing.
-			if (@object == null)
+			if (popupData == null)
 			{
 				return;
 			}
@@ -101,24 +101,24 @@ public sealed class PopupManager : SingletonMonoBehaviour<PopupManager>
 				// Set before Hide so ComleteHidePopup takes the reopen branch instead of releasing
 				// the back blocker.
 				_isOpenAnotherPopup = true;
-				_cachedPopupId = @object.PopupId;
+				_cachedPopupId = popupData.PopupId;
 				_activePopup.Hide(ComleteHidePopup);
 			}
 			else
 			{
 				// A config path that loads nothing leaves the call silently ignored: no popup, no
 				// blocker, no event.
-				UnityEngine.Object @object2 = Resources.Load(@object.ResourcesPath);
-				if (@object2 != null)
+				UnityEngine.Object popupPrefab = Resources.Load(popupData.ResourcesPath);
+				if (popupPrefab != null)
 				{
-					GameObject gameObject = Instantiate(@object2) as GameObject;
-					gameObject.transform.SetParent(transform);
+					GameObject popupObject = Instantiate(popupPrefab) as GameObject;
+					popupObject.transform.SetParent(transform);
 					// Popups sit at z -120 in front of the popups camera, which is at -200 under
 					// this manager.
-					gameObject.transform.localPosition = new Vector3(0f, 0f, -120f);
-					_activePopup = gameObject.GetComponent<AbstractPopupScreen>();
-					_activePopup.Show(@object.PopupId, _popupsCamera);
-					if (@object.PopupType == PopupType.Blocked)
+					popupObject.transform.localPosition = new Vector3(0f, 0f, -120f);
+					_activePopup = popupObject.GetComponent<AbstractPopupScreen>();
+					_activePopup.Show(popupData.PopupId, _popupsCamera);
+					if (popupData.PopupType == PopupType.Blocked)
 					{
 						_popupBackDummy.Show();
 					}

@@ -12,10 +12,10 @@ public class PopupProgress : PopupScreenWindow {
     [SerializeField] private tk2dTextMesh _text;
 
     protected override void Start() {
-        var gameObject = Instantiate(Resources.Load(ProgressData.PreviewPrefabPath)) as GameObject;
+        var preview = Instantiate(Resources.Load(ProgressData.PreviewPrefabPath)) as GameObject;
 
-        gameObject.transform.SetParent(_previewParent);
-        gameObject.transform.localPosition = Vector3.zero;
+        preview.transform.SetParent(_previewParent);
+        preview.transform.localPosition = Vector3.zero;
 
         if (_text != null) {
             var progressItem = SingletonMonoBehaviour<Games.GamesDataController>.Instance.GameProgress.LastOrDefault(a => a.Requirement <= SingletonMonoBehaviour<Games.GamesDataController>.Instance.WinGamesCount);
