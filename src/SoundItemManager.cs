@@ -143,8 +143,8 @@ public class SoundItemManager : SingletonMonoBehaviour<SoundItemManager>
 		var currentSounds = SoundItemPool.GetAllActiveObjects();
 		if (!currentSounds.IsNullOrEmpty())
 		{
-			var soundItem = currentSounds.FirstOrDefault((a) => a.SoundKey == key);
-			if (soundItem != null)
+			var soundObject = currentSounds.FirstOrDefault((a) => a.SoundKey == key);
+			if (soundObject != null)
 			{
 				return true;
 			}

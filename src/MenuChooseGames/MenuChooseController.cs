@@ -24,8 +24,8 @@ namespace MenuChooseGames
 
 		protected override void Start()
 		{
-			List<string> source = new List<string> { "bg_music1", "bg_music2", "bg_music3" };
-			SoundItemManager.PlaySound(source.GetRandomItem(), "music");
+			List<string> sounds = new List<string> { "bg_music1", "bg_music2", "bg_music3" };
+			SoundItemManager.PlaySound(sounds.GetRandomItem(), "music");
 		}
 
 		public void OnLoadLevel(GamesData gamesData)
