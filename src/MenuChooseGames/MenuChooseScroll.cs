@@ -20,9 +20,9 @@ namespace MenuChooseGames
 		public void Init(GamesData gamesData)
 		{
 			// A game not in the list gives FindIndex a result of -1, which is passed on unchanged.
-			int num = ((gamesData != null) ? _buttons.FindIndex((MenuChooseLevelButton a) => a.GamesId == gamesData.GamesId) : 0);
-			MoveToPos(num);
-			UpdateScrollPages(num);
+			int buttonIndex = ((gamesData != null) ? _buttons.FindIndex((MenuChooseLevelButton a) => a.GamesId == gamesData.GamesId) : 0);
+			MoveToPos(buttonIndex);
+			UpdateScrollPages(buttonIndex);
 		}
 
 		protected override void OnStartScroll()
@@ -47,8 +47,8 @@ namespace MenuChooseGames
 			{
 				// Scale drops 0.025 per unit from the centre: at x = 4 it is 0.9, and it bottoms
 				// out at 0.8 from x = 8.
-				float num = Mathf.Clamp(-0.025f * Mathf.Abs(button.transform.position.x) + 1f, ChooseRoomPreviewMinScale, 1f);
-				button.transform.localScale = new Vector3(num, num, button.transform.localScale.z);
+				float scale = Mathf.Clamp(-0.025f * Mathf.Abs(button.transform.position.x) + 1f, ChooseRoomPreviewMinScale, ChooseRoomPreviewMaxScale);
+				button.transform.localScale = new Vector3(scale, scale, button.transform.localScale.z);
 			}
 		}
 	}
