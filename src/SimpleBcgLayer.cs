@@ -60,16 +60,16 @@ public class SimpleBackgroundLayer : MonoBehaviour
         // to span the screen.
         while(lastPart.transform.position.x < camera.transform.position.x + cameraScreenExtentsSizeX / 2)
         {
-            var tempLayer = backgroundLayersData.FindAll(obj => obj.IsBussy == false).GetRandomItem();
+            var nextPart = backgroundLayersData.FindAll(obj => obj.IsBussy == false).GetRandomItem();
 
-            tempLayer.transform.position = new Vector3(
+            nextPart.transform.position = new Vector3(
                 lastPart.transform.position.x + lastPart.lenght, 
                 firstPart.transform.position.y, 
                 firstPart.transform.position.z
             );
-            tempLayer.IsBussy = true;
+            nextPart.IsBussy = true;
 
-            lastPart = tempLayer;
+            lastPart = nextPart;
         }
     }
 
@@ -94,17 +94,17 @@ public class SimpleBackgroundLayer : MonoBehaviour
         // At most one tile is added per call.
         if(lastPart.transform.position.x < cameraTR.position.x + cameraScreenExtentsSizeX / 2)
         {
-            var tempLayer = backgroundLayersData.FindAll(obj => obj.IsBussy == false).GetRandomItem();
+            var nextPart = backgroundLayersData.FindAll(obj => obj.IsBussy == false).GetRandomItem();
             
             // A new tile always takes y and z from firstPart.
-            tempLayer.transform.position = new Vector3(
+            nextPart.transform.position = new Vector3(
                 lastPart.transform.position.x + lastPart.lenght, 
                 firstPart.transform.position.y, 
                 firstPart.transform.position.z
             );
-            tempLayer.IsBussy = true;
+            nextPart.IsBussy = true;
 
-            lastPart = tempLayer;
+            lastPart = nextPart;
         }
     }
 

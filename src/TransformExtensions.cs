@@ -22,11 +22,11 @@ public static class TransformExtensions
     {
         var sign = Random.Range(-1f, 1f) > 0 ? 1 : -1;
 
-        var pos2D = (Vector2)((position - tr.position) / 2);
+        var halfOffset = (Vector2)((position - tr.position) / 2);
 
         return new Vector3[]
         {
-            new Vector3(tr.position.x + pos2D.x, tr.position.y + pos2D.y + (Random.Range(0.5f, 1f) * pos2D.y * sign), position.z),
+            new Vector3(tr.position.x + halfOffset.x, tr.position.y + halfOffset.y + (Random.Range(0.5f, 1f) * halfOffset.y * sign), position.z),
             position
         };
     }  
