@@ -23,26 +23,26 @@ public class ButtonsOffsetController : MonoBehaviour
 		// corner get no shift, and each run adds the offset again.
 		anchors.ForEach(obj => 
 		{
-			Vector3 val = Vector3.zero;
+			Vector3 shift = Vector3.zero;
 			switch (obj.AnchorPoint)
 			{
 				case tk2dBaseSprite.Anchor.LowerLeft:
-					val = new Vector3(Offset.x, Offset.y);
+					shift = new Vector3(Offset.x, Offset.y);
 					break;
 				case tk2dBaseSprite.Anchor.LowerRight:
-					val = new Vector3(-Offset.x, Offset.y);
+					shift = new Vector3(-Offset.x, Offset.y);
 					break;
 				case tk2dBaseSprite.Anchor.UpperLeft:
-					val = new Vector3(Offset.x, -Offset.y);
+					shift = new Vector3(Offset.x, -Offset.y);
 					break;
 				case tk2dBaseSprite.Anchor.UpperRight:
-					val = new Vector3(-Offset.x, -Offset.y);
+					shift = new Vector3(-Offset.x, -Offset.y);
 					break;
 			}
 
 			foreach (Transform layout in obj.transform)
 			{
-				layout.localPosition += val;
+				layout.localPosition += shift;
 			}
 		});
 	}
