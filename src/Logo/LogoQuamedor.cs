@@ -55,10 +55,10 @@ namespace Logo
 			{
 				// The label blinks five half-second yoyo loops; the sprites fade after a 2.5 s
 				// delay.
-				_label.SetAlpha(0f, 0.5f).SetLoops(5, LoopType.Yoyo);
+				_label.SetAlpha(0f, HideTime).SetLoops(HideLoopsCount, LoopType.Yoyo);
 				_sprites.ForEach(delegate(tk2dSprite a)
 				{
-					a.SetAlpha(0f, 0.5f).SetDelay(2.5f);
+					a.SetAlpha(0f, HideTime).SetDelay(2.5f);
 				});
 			}
 		}
