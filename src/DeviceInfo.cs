@@ -7,11 +7,11 @@ public static class DeviceInfo
         get
         {
             // Example: 1080 x 1920 at 440 dpi gives about 5.0 inches, which counts as a phone.
-            float inches = Screen.width / Screen.dpi;
-            float inches2 = Screen.height / Screen.dpi;
+            float widthInches = Screen.width / Screen.dpi;
+            float heightInches = Screen.height / Screen.dpi;
 
             // Calculate diagonal.
-            float diagonalInches = Mathf.Sqrt(Mathf.Pow(inches, 2) + Mathf.Pow(inches2, 2));
+            float diagonalInches = Mathf.Sqrt(Mathf.Pow(widthInches, 2) + Mathf.Pow(heightInches, 2));
 
             if (diagonalInches > 6.5f)
                 return DeviceType.tablet;

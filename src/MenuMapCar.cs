@@ -29,9 +29,9 @@ public class MenuMapCar : MonoBehaviour
 
         _car.SetSprite(_carNames.GetRandomItem());
 
-        var currentPos = _wps.GetRandomItem();
+        var waypoint = _wps.GetRandomItem();
         // Parented to the waypoint, so the local move follows that road's orientation.
-        _car.transform.parent = currentPos;
+        _car.transform.parent = waypoint;
 
         _car.transform.localScale = Vector3.one;
         _car.transform.localPosition = Vector3.zero;
