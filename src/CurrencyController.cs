@@ -67,7 +67,7 @@ public class CurrencyController : SingletonMonoBehaviour<CurrencyController> {
             return;
         }
 
-        GameObject currencyObject = (GameObject) Instantiate(currencyPrefab, startPoint, Quaternion.identity);
+        GameObject currencyObject = Instantiate(currencyPrefab, startPoint, Quaternion.identity);
         // Takes the target's depth so the coins travel in the same plane as the counter.
         currencyObject.transform.position = new Vector3(currencyObject.transform.position.x, currencyObject.transform.position.y, endPoint.z);
 
