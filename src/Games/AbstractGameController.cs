@@ -112,9 +112,9 @@ namespace Games
 
 		private void ChangeGameState(GameStates state)
 		{
-			if (_onChangeStateActions.TryGetValue(state, out var value))
+			if (_onChangeStateActions.TryGetValue(state, out var action))
 			{
-				value();
+				action();
 			}
 		}
 
@@ -195,13 +195,13 @@ namespace Games
 			// The id is not range-checked; an id past the end of _effects throws.
 			if (_effects.Count != 0 && (_effectParent != null))
 			{
-				GameObject obj = Instantiate(_effects[id]);
-				obj.transform.SetParent(_effectParent);
+				GameObject effect = Instantiate(_effects[id]);
+				effect.transform.SetParent(_effectParent);
 				// Moving 0.2 toward the camera keeps the effect in front of the object it marks.
-				obj.transform.position = new Vector3(targetPos.x, targetPos.y, targetPos.z - 0.2f);
-				obj.transform.localScale = scale;
-				ParticleSystem component = obj.GetComponent<ParticleSystem>();
-				ParticleSystem.EmissionModule emission = component.emission;
+				effect.transform.position = new Vector3(targetPos.x, targetPos.y, targetPos.z - 0.2f);
+				effect.transform.localScale = scale;
+				ParticleSystem particles = effect.GetComponent<ParticleSystem>();
+				ParticleSystem.EmissionModule emission = particles.emission;
 				emission.rate = new ParticleSystem.MinMaxCurve(EffectEmissionRate);
 			}
 		}
@@ -214,9 +214,9 @@ namespace Games
 		{
 			if (_effects.Count != 0)
 			{
-				ParticleSystem component = _effects[id].GetComponent<ParticleSystem>();
-				component.transform.position = new Vector3(targetPos.x, targetPos.y, targetPos.z - 0.2f);
-				component.Play();
+				ParticleSystem particles = _effects[id].GetComponent<ParticleSystem>();
+				particles.transform.position = new Vector3(targetPos.x, targetPos.y, targetPos.z - 0.2f);
+				particles.Play();
 			}
 		}
 

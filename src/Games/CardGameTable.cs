@@ -24,13 +24,12 @@ namespace Games
 			// Cards are created only when the pool runs short and reused otherwise.
 			if (_cards.Count <= cardCounter)
 			{
-				GameObject obj = Object.Instantiate(_cardPrefab);
-				obj.transform.parent = base.transform;
-				obj.transform.localPosition = Vector3.one;
-				_cards.Add(obj.GetComponent<CardGameCard>());
+				GameObject cardObject = Object.Instantiate(_cardPrefab);
+				cardObject.transform.parent = base.transform;
+				cardObject.transform.localPosition = Vector3.one;
+				_cards.Add(cardObject.GetComponent<CardGameCard>());
 			}
-			CardGameCard cardGameCard = _cards[cardCounter];
-			cardGameCard.Init(id);
+			_cards[cardCounter].Init(id);
 		}
 
 		protected void DestroyCard(CardGameCard card)
@@ -41,16 +40,16 @@ namespace Games
 
 		protected void InitCardsPos(Vector2 tableScale, Vector2 cardScale)
 		{
-			List<CardGameCard> list = new List<CardGameCard>(_cards);
+			List<CardGameCard> unplacedCards = new List<CardGameCard>(_cards);
 			// Each cell takes a random card from a copy; this needs at least x*y cards or
 			// RemoveRandomItem runs out.
 			for (int i = 0; i < tableScale.y; i++)
 			{
-				float positionForCard = GetPositionForCard(i, cardScale.y, (int)tableScale.y, _cardOffset.y);
+				float posY = GetPositionForCard(i, cardScale.y, (int)tableScale.y, _cardOffset.y);
 				for (int j = 0; j < tableScale.x; j++)
 				{
-					float positionForCard2 = GetPositionForCard(j, cardScale.x, (int)tableScale.x, _cardOffset.x);
-					list.RemoveRandomItem().SetPos(new Vector2(positionForCard2, positionForCard));
+					float posX = GetPositionForCard(j, cardScale.x, (int)tableScale.x, _cardOffset.x);
+					unplacedCards.RemoveRandomItem().SetPos(new Vector2(posX, posY));
 				}
 			}
 		}
@@ -59,17 +58,17 @@ namespace Games
 		{
 			// Centres the row on zero. For example, 3 cards of width 1 with offset 0.5 give a
 			// total of 4 and positions -1.5, 0 and 1.5.
-			float num = cardScale * (float)count + offset * (float)(count - 1);
-			return (float)idx * (cardScale + offset) + cardScale / 2f - num / 2f;
+			float rowSize = cardScale * count + offset * (count - 1);
+			return idx * (cardScale + offset) + cardScale / 2f - rowSize / 2f;
 		}
 
 		protected void RefreshTableScale(Vector2 tableScale, Vector2 cardScale, float maxTableScale)
 		{
-			float num = Mathf.Clamp(_tableScaleUnit.x / (tableScale.x * cardScale.x + (tableScale.x + 1f) * _cardOffset.x), 0f, maxTableScale);
-			float num2 = Mathf.Clamp(_tableScaleUnit.y / (tableScale.y * cardScale.y + (tableScale.y + 1f) * _cardOffset.y), 0f, maxTableScale);
+			float scaleX = Mathf.Clamp(_tableScaleUnit.x / (tableScale.x * cardScale.x + (tableScale.x + 1f) * _cardOffset.x), 0f, maxTableScale);
+			float scaleY = Mathf.Clamp(_tableScaleUnit.y / (tableScale.y * cardScale.y + (tableScale.y + 1f) * _cardOffset.y), 0f, maxTableScale);
 			// Takes the larger of the two axis ratios, each already clamped to 0..maxTableScale.
-			float num3 = ((!(num > num2)) ? num : num2);
-			base.transform.localScale = new Vector3(num3, num3, base.transform.localScale.z);
+			float scale = ((!(scaleX > scaleY)) ? scaleX : scaleY);
+			base.transform.localScale = new Vector3(scale, scale, base.transform.localScale.z);
 		}
 	}
 }
