@@ -14,8 +14,7 @@ namespace Games.Aquarium
 
 		public Transform GetCharacter()
 		{
-			Transform result = UnityEngine.Object.Instantiate(prefabs.GetRandomItem()).transform;
-			return result;
+			return UnityEngine.Object.Instantiate(prefabs.GetRandomItem()).transform;
 		}
 	}
 }

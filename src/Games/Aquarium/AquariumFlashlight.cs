@@ -78,12 +78,12 @@ namespace Games.Aquarium
 		private void CheckCharacters()
 		{
 			// A 1-unit sphere cast from the mask point counts every character it meets that frame.
-			foreach (RaycastHit item in Physics.SphereCastAll(_maskCastPoint.position, 1f, Vector3.forward, 1000f).ToList())
+			foreach (RaycastHit hit in Physics.SphereCastAll(_maskCastPoint.position, 1f, Vector3.forward, 1000f).ToList())
 			{
-				AquariumCharacter component = item.collider.GetComponent<AquariumCharacter>();
-				if (component != null)
+				AquariumCharacter character = hit.collider.GetComponent<AquariumCharacter>();
+				if (character != null)
 				{
-					component.Action();
+					character.Action();
 				}
 			}
 		}

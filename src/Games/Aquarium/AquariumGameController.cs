@@ -47,20 +47,19 @@ namespace Games.Aquarium
 		/// </summary>
 		protected override void OnInitGame()
 		{
-			List<GameObject> source = Resources.LoadAll<GameObject>("MiniGames/Silhouettes").ToList();
-			GameObject gameObject = UnityEngine.Object.Instantiate(source.GetRandomItem());
-			gameObject.transform.parent = roomParent;
-			gameObject.transform.localPosition = Vector3.zero;
-			room = gameObject.GetComponent<AquariumRoomController>();
+			List<GameObject> roomPrefabs = Resources.LoadAll<GameObject>(RoomsPath).ToList();
+			GameObject roomObj = UnityEngine.Object.Instantiate(roomPrefabs.GetRandomItem());
+			roomObj.transform.parent = roomParent;
+			roomObj.transform.localPosition = Vector3.zero;
+			room = roomObj.GetComponent<AquariumRoomController>();
 			// Debug mode fills every place with a random character and removes the dark layer so
 			// all are visible.
 			if (debugMode)
 			{
-				List<Transform> characterPlaces = room.CharacterPlaces;
-				foreach (Transform item in room.CharacterPlaces)
+				foreach (Transform place in room.CharacterPlaces)
 				{
 					Transform character = characters.GetRandomItem().GetCharacter();
-					character.parent = item;
+					character.parent = place;
 					character.localPosition = Vector3.zero;
 					_characters.Add(character.GetComponentInChildren<AquariumCharacter>());
 				}
@@ -70,14 +69,14 @@ namespace Games.Aquarium
 			{
 				// Each holder takes a different random place, so there must be at least as many
 				// places as holders.
-				List<Transform> characterPlaces2 = room.CharacterPlaces;
-				foreach (AquariumCharacterPrefabsHolder character in characters)
+				List<Transform> characterPlaces = room.CharacterPlaces;
+				foreach (AquariumCharacterPrefabsHolder holder in characters)
 				{
-					Transform transform = characterPlaces2.RemoveRandomItem();
-					Transform character2 = character.GetCharacter();
-					character2.parent = transform;
-					character2.localPosition = Vector3.zero;
-					_characters.Add(character2.GetComponentInChildren<AquariumCharacter>());
+					Transform place = characterPlaces.RemoveRandomItem();
+					Transform character = holder.GetCharacter();
+					character.parent = place;
+					character.localPosition = Vector3.zero;
+					_characters.Add(character.GetComponentInChildren<AquariumCharacter>());
 				}
 			}
 			// Kept as float so Progress divides without integer truncation.
@@ -98,7 +97,7 @@ namespace Games.Aquarium
 				PlayPreSettedEffect(character.transform.position + Vector3.up, 0);
 				_characters.Remove(character);
 				// Example: 5 characters with 2 left gives 1 - 2/5 = 0.6.
-				Progress = 1f - (float)_characters.Count / characterCount;
+				Progress = 1f - _characters.Count / characterCount;
 			}
 			if (_characters.Count == 0)
 			{
@@ -144,7 +143,7 @@ namespace Games.Aquarium
 			// after the previous one.
 			for (int i = 0; i < finalFixics.Count; i++)
 			{
-				finalFixics[i].DOMove(finalFixicPoints[i].position, 0.5f).SetDelay(0.5f * (float)i).OnStart(delegate
+				finalFixics[i].DOMove(finalFixicPoints[i].position, 0.5f).SetDelay(0.5f * i).OnStart(delegate
 				{
 					SoundItemManager.PlaySound("game findfixie arrival_quamedor");
 				})

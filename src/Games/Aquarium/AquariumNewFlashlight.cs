@@ -42,12 +42,12 @@ namespace Games.Aquarium
 
 	private void CheckCharacters()
 	{
-		foreach (RaycastHit item in Physics.SphereCastAll(flashligthWatchWp.position, 1f, Vector3.forward, 1000f).ToList())
+		foreach (RaycastHit hit in Physics.SphereCastAll(flashligthWatchWp.position, 1f, Vector3.forward, 1000f).ToList())
 		{
-			AquariumCharacter component = item.collider.GetComponent<AquariumCharacter>();
-			if (component != null)
+			AquariumCharacter character = hit.collider.GetComponent<AquariumCharacter>();
+			if (character != null)
 			{
-				component.Action();
+				character.Action();
 			}
 		}
 	}
@@ -75,9 +75,9 @@ namespace Games.Aquarium
 		var toRotation = Quaternion.FromToRotation(Vector3.right, relativePos);
 		flashlightObj.rotation = Quaternion.RotateTowards(flashlightObj.rotation, toRotation, flashLightRotationSpeed * Time.deltaTime);
 
-		var v = new Vector3(flashligthWatchWp.position.x, flashligthWatchWp.position.y, lightOfFlashLight.transform.position.z);
+		var watchPos = new Vector3(flashligthWatchWp.position.x, flashligthWatchWp.position.y, lightOfFlashLight.transform.position.z);
 		// When the target is left of and below the light origin, the beam length drops to zero.
-		if (v.x < lightOfFlashLight.transform.position.x && v.y < lightOfFlashLight.transform.position.y)
+		if (watchPos.x < lightOfFlashLight.transform.position.x && watchPos.y < lightOfFlashLight.transform.position.y)
 		{
 				lightOfFlashLight.scale = new Vector3(0, lightOfFlashLight.scale.y, lightOfFlashLight.scale.z);
 
@@ -86,7 +86,7 @@ namespace Games.Aquarium
 		{
 				// The x scale stretches the beam sprite to reach the target. Example: distance 6
 				// and sprite width 2 give scale 3.
-				lightOfFlashLight.scale = new Vector3(Vector3.Distance(lightOfFlashLight.transform.position, v) / lightOfFlashLight.CurrentSprite.GetBounds().size.x, lightOfFlashLight.scale.y, lightOfFlashLight.scale.z);
+				lightOfFlashLight.scale = new Vector3(Vector3.Distance(lightOfFlashLight.transform.position, watchPos) / lightOfFlashLight.CurrentSprite.GetBounds().size.x, lightOfFlashLight.scale.y, lightOfFlashLight.scale.z);
 
 		}
 
