@@ -64,9 +64,9 @@ namespace Games.Cleaning
 			SoundItemManager.PlayLocalizedSound(this._toolVoice, "toolvoice", null);
 			if(_touchWp == null)
 			{
-				var obj = new GameObject("touchWp");
-				obj.transform.SetParent(this.transform);
-				this._touchWp = obj.transform;
+				var touchWpObj = new GameObject("touchWp");
+				touchWpObj.transform.SetParent(this.transform);
+				this._touchWp = touchWpObj.transform;
 				this._touchWp.localPosition = Vector3.zero;
 			}
 			// Touch 0 is read here, so dragging assumes at least one active touch.
@@ -144,7 +144,7 @@ namespace Games.Cleaning
 				// Requires a child path "obj/sprite"; the hint phantom is a copy of that sprite,
 				// made once and reused.
 				this._spriteChild = this.transform.FindChild("obj").FindChild("sprite");
-				this._helpPhantom = (Instantiate(this._spriteChild.gameObject, this._helpParent) as GameObject).GetComponent<tk2dSprite>();
+				this._helpPhantom = Instantiate(this._spriteChild.gameObject, this._helpParent).GetComponent<tk2dSprite>();
 				var particles = this._helpPhantom.transform.Find("particles");
 				if(particles != null)
 				{
@@ -159,9 +159,9 @@ namespace Games.Cleaning
 
 			// The hint's move time is distance divided by speed: 6 units at HelpMoveSpeed 3 take 2
 			// s. A speed of 0 gives an infinite duration.
-			var delay = Vector2.Distance(new Vector2(this._spriteChild.position.x, this._spriteChild.position.y), new Vector2(task.transform.position.x, task.transform.position.y)) / SceneController<CleaningGameController>.Instance.Configs.HelpMoveSpeed;
-			this._helpPhantom.transform.DORotate(new Vector3(0f, 0f, 45f), delay);
-			this._helpPhantom.transform.DOLocalMove(Vector3.zero, delay).OnComplete(() =>
+			var moveTime = Vector2.Distance(new Vector2(this._spriteChild.position.x, this._spriteChild.position.y), new Vector2(task.transform.position.x, task.transform.position.y)) / SceneController<CleaningGameController>.Instance.Configs.HelpMoveSpeed;
+			this._helpPhantom.transform.DORotate(new Vector3(0f, 0f, 45f), moveTime);
+			this._helpPhantom.transform.DOLocalMove(Vector3.zero, moveTime).OnComplete(() =>
 			{
 				this._helpPhantom.SetAlpha(0f, 0.2f);
 			});
