@@ -33,15 +33,15 @@ namespace Games.Differences
 			Debug.Log("Differences: init game");
 			// Both sides show the same picture, as OnStartGame pairs their differences by index.
 			var prefabs = Resources.LoadAll<GameObject>(LoadPath).ToList();
-			GameObject prefab = prefabs.GetRandomItem(), roomObj = Instantiate(prefab);
-			roomObj.transform.parent = leftImagePivot;
-			roomObj.transform.localPosition = Vector3.zero;
-			leftImage = roomObj.GetComponent<DifferenceImageController>();
+			GameObject prefab = prefabs.GetRandomItem(), leftRoomObj = Instantiate(prefab);
+			leftRoomObj.transform.parent = leftImagePivot;
+			leftRoomObj.transform.localPosition = Vector3.zero;
+			leftImage = leftRoomObj.GetComponent<DifferenceImageController>();
 
-			GameObject roomObj2 = Instantiate(prefab);
-			roomObj2.transform.parent = rightImagePivot;
-			roomObj2.transform.localPosition = Vector3.zero;
-			rightImage = roomObj2.GetComponent<DifferenceImageController>();
+			GameObject rightRoomObj = Instantiate(prefab);
+			rightRoomObj.transform.parent = rightImagePivot;
+			rightRoomObj.transform.localPosition = Vector3.zero;
+			rightImage = rightRoomObj.GetComponent<DifferenceImageController>();
 		}
 
 		protected override void OnStartGame()
@@ -56,8 +56,8 @@ namespace Games.Differences
 			while (brokesCount > 0)
 			{
 				var i = Random.Range(0, leftOriginalDifferences.Count);
-				var num = leftOriginalDifferences[i].Enable();
-				rightOriginalDifferences[i].SpawnDifference(num);
+				var variant = leftOriginalDifferences[i].Enable();
+				rightOriginalDifferences[i].SpawnDifference(variant);
 
 				// Links each pair so that tapping either side marks both as found.
 				leftOriginalDifferences[i].TrackedDifference = rightOriginalDifferences[i];
@@ -76,8 +76,8 @@ namespace Games.Differences
 			// Every other pair gets the same variant on both sides, so they look identical.
 			while (leftOriginalDifferences.Any())
 			{
-				var num = leftOriginalDifferences[0].Enable();
-				rightOriginalDifferences[0].SpawnSimilar(num);
+				var variant = leftOriginalDifferences[0].Enable();
+				rightOriginalDifferences[0].SpawnSimilar(variant);
 				leftOriginalDifferences.RemoveAt(0);
 				rightOriginalDifferences.RemoveAt(0);
 			}

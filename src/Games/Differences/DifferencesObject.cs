@@ -44,7 +44,7 @@ namespace Games.Differences
 		/// always differ. It needs at least two variants, and the removals change the list
 		/// permanently.
 		/// </summary>
-		public void SpawnDifference(int number)
+		public void SpawnDifference(int variant)
 		{
 			differences.ForEach(obj =>
 			{
@@ -53,18 +53,18 @@ namespace Games.Differences
 					obj.gameObject.SetActive(false);
 				}
 			});
-			differences.RemoveAt(number);
-			var random = differences.RemoveRandomItem() ;
-			if(!random.gameObject.activeSelf)
-				random.gameObject.SetActive(true);
+			differences.RemoveAt(variant);
+			var otherVariant = differences.RemoveRandomItem() ;
+			if(!otherVariant.gameObject.activeSelf)
+				otherVariant.gameObject.SetActive(true);
 		}
 
-		public void SpawnSimilar(int number)
+		public void SpawnSimilar(int variant)
 		{
 			for (int i = 0; i < differences.Count; i++)
 			{
-				if(differences[i].gameObject.activeSelf != (i == number))
-					differences[i].gameObject.SetActive(i == number);
+				if(differences[i].gameObject.activeSelf != (i == variant))
+					differences[i].gameObject.SetActive(i == variant);
 			}
 		}
 		
