@@ -89,10 +89,10 @@ namespace Games.Faces
 
             // At least one level interval must cover every round from 1 to MaxLevelId, or the
             // selection is empty.
-            FacesLevelConfig _curGameLvlConf = Configs.LevelsConfig
+            FacesLevelConfig levelConfig = Configs.LevelsConfig
                 .Where(a => a.ActiveInterval.LowBorder <= CurrentGameRoundId && a.ActiveInterval.HigthBorder >= CurrentGameRoundId).ToList().GetRandomItem();
 
-            _targetFaceId = Table.InitGameLevel(_curGameLvlConf);
+            _targetFaceId = Table.InitGameLevel(levelConfig);
         }
 
         public void CompareAnswer(FacesCard face)
@@ -150,10 +150,10 @@ namespace Games.Faces
 
         private void RecieveReward(Vector3 position)
         {
-            var _curGameRewConf = Configs.RewardsConfig.FirstOrDefault(a => a.ActiveInterval.LowBorder <= CurrentGameRoundId && a.ActiveInterval.HigthBorder >= CurrentGameRoundId);
+            var rewardConfig = Configs.RewardsConfig.FirstOrDefault(a => a.ActiveInterval.LowBorder <= CurrentGameRoundId && a.ActiveInterval.HigthBorder >= CurrentGameRoundId);
             // Rounds that no reward interval covers give no coins.
-            if (_curGameRewConf != null)
-                AddCurrency(_curGameRewConf.CoinsCount, position);
+            if (rewardConfig != null)
+                AddCurrency(rewardConfig.CoinsCount, position);
         }
 
         private void AddTime(float timeOffset)
@@ -161,7 +161,7 @@ namespace Games.Faces
             // Time never exceeds the full round time. Example: Time 30, timer 28, reward 5 gives
             // 30.
             _timer = Mathf.Clamp(_timer + timeOffset, 0, Configs.Time);
-            _timeView.Value = _timer / (float)Configs.Time;
+            _timeView.Value = _timer / Configs.Time;
             // Checked on every change, so a penalty that brings the timer to 0 ends the game
             // immediately.
             if (_timer <= 0f)

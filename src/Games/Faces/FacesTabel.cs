@@ -28,10 +28,10 @@ namespace Games.Faces
         public int InitGameLevel(FacesLevelConfig level)
         {
             Start(); // the first round is dealt from the controller's Start, which may run before this one
-            var _targetFaceId = InitCards(level);
+            var targetFaceId = InitCards(level);
             RefreshTableScale(level.TableScale, FacesCard.DefaultScale, 1.5f);
-            InitTarget(_targetFaceId);
-            return _targetFaceId;
+            InitTarget(targetFaceId);
+            return targetFaceId;
         }
 
         /// <summary>
@@ -46,36 +46,36 @@ namespace Games.Faces
                 DestroyCard(_cards.GetRandomItem());
             }
 
-            var _availableIds = new List<int>(_cardsIds);
+            var availableIds = new List<int>(_cardsIds);
             // A do-while always removes at least one id, even when the pool is already small
             // enough.
             do
             {
-                _availableIds.RemoveRandomItem();
+                availableIds.RemoveRandomItem();
 
-            } while (_availableIds.Count > level.DiffrentQuamedorCount);
+            } while (availableIds.Count > level.DiffrentQuamedorCount);
 
-            int _deckId = 0;
+            int cardCounter = 0;
 
-            var _randFixieId = _availableIds.RemoveRandomItem() * 2;
+            var targetFixieId = availableIds.RemoveRandomItem() * 2;
 
-            InitCard(_randFixieId, _deckId++);
+            InitCard(targetFixieId, cardCounter++);
 
             for (int i = 0; i < level.SelfCopiesCount; i++)
-                InitCard(_randFixieId + 1, _deckId++);
+                InitCard(targetFixieId + 1, cardCounter++);
 
 
             // Example: a 3x3 table with 2 self copies runs i from 4 to 9, giving 6 more cards, 9
             // in total. The fillers can repeat the target's own pair.
             for (int i = level.SelfCopiesCount + 2; i <= Mathf.Max(_cards.Count, level.TableScale.x * level.TableScale.y); i++)
             {
-                var _otherFixieId = _availableIds.GetRandomItem() * 2;
-                InitCard(_otherFixieId + Random.Range(0, 2), _deckId++);
+                var otherFixieId = availableIds.GetRandomItem() * 2;
+                InitCard(otherFixieId + Random.Range(0, 2), cardCounter++);
             }
 
             InitCardsPos(level.TableScale, FacesCard.DefaultScale);
 
-            return _randFixieId;
+            return targetFixieId;
         }
 
         void InitTarget(int targetId)
