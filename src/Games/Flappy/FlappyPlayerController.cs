@@ -63,9 +63,9 @@ namespace Games.Flappy
 
         public void PlayerCollision(string colliderTag, Vector3 position)
         {
-            if(_collisionsActions.TryGetValue(colliderTag, out var collision))
+            if(_collisionsActions.TryGetValue(colliderTag, out var collisionAction))
             {
-                collision.Invoke(position);
+                collisionAction.Invoke(position);
             }
         }
         private void PlayerDeath(Vector3 position)
