@@ -12,7 +12,7 @@ namespace Games
 
 		private GameState _initState = new GameState(GameStates.init);
 
-		private GameState _gameState = new GameState(GameStates.play);
+		private GameState _playState = new GameState(GameStates.play);
 
 		private GameState _endState = new GameState(GameStates.end);
 
@@ -25,7 +25,7 @@ namespace Games
 		{
 			_stateMachine = new FiniteStateMachine<GameStateController, GameStates>(this);
 			_stateMachine.RegisterState(_initState);
-			_stateMachine.RegisterState(_gameState);
+			_stateMachine.RegisterState(_playState);
 			_stateMachine.RegisterState(_endState);
 		}
 
