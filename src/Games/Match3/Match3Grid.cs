@@ -229,9 +229,8 @@ namespace Games.Match3
 
 
         /// <summary>
-        /// The first pass walks each row along the columns through GetMatchVert, the second walks
-        /// each column along the rows through GetMatchHoriz. The names are reversed but both
-        /// directions are covered.
+        /// The first pass walks each row along the columns through GetMatchHoriz, the second walks
+        /// each column along the rows through GetMatchVert.
         /// </summary>
         public List<Match3Gem> LookForMatches()
         {
@@ -241,11 +240,11 @@ namespace Games.Match3
             {
                 for (var col = 0; col < SceneController<Match3GameController>.Instance.Configs.GridConfig.ColumnCount; col++)
                 {
-                    var matchVert = GetMatchVert(row, col);
-                    if (matchVert.Count > 2)
+                    var matchHoriz = GetMatchHoriz(row, col);
+                    if (matchHoriz.Count > 2)
                     {
-                        col += matchVert.Count - 1;
-                        AddGems(gemsToRemove, matchVert);
+                        col += matchHoriz.Count - 1;
+                        AddGems(gemsToRemove, matchHoriz);
                     }
                 }
             }
@@ -254,11 +253,11 @@ namespace Games.Match3
             {
                 for (var row = 0; row < SceneController<Match3GameController>.Instance.Configs.GridConfig.RowCount; row++)
                 {
-                    var matchHoriz = GetMatchHoriz(row, col);
-                    if (matchHoriz.Count > 2)
+                    var matchVert = GetMatchVert(row, col);
+                    if (matchVert.Count > 2)
                     {
-                        row += matchHoriz.Count - 1;
-                        AddGems(gemsToRemove, matchHoriz);
+                        row += matchVert.Count - 1;
+                        AddGems(gemsToRemove, matchVert);
                     }
                 }
             }
@@ -282,35 +281,16 @@ namespace Games.Match3
         /// Returns the run of equal ids from (row, col) up the column. It has at least one element
         /// and only looks forward.
         /// </summary>
-        public List<Match3Gem> GetMatchHoriz(int row, int col)
-        {
-            var horisontalGems = new List<Match3Gem>();
-            horisontalGems.Add(_grid[row, col]);
-
-            for (var i = row + 1; i < SceneController<Match3GameController>.Instance.Configs.GridConfig.RowCount; i++)
-            {
-                if (_grid[row, col].GemId == _grid[i, col].GemId)
-                {
-                    horisontalGems.Add(_grid[i, col]);
-                }
-                else
-                {
-                    return horisontalGems;
-                }
-            }
-            return horisontalGems;
-        }
-
         public List<Match3Gem> GetMatchVert(int row, int col)
         {
             var verticalGems = new List<Match3Gem>();
             verticalGems.Add(_grid[row, col]);
 
-            for (var i = col + 1; i < SceneController<Match3GameController>.Instance.Configs.GridConfig.ColumnCount; i++)
+            for (var i = row + 1; i < SceneController<Match3GameController>.Instance.Configs.GridConfig.RowCount; i++)
             {
-                if (_grid[row, col].GemId == _grid[row, i].GemId)
+                if (_grid[row, col].GemId == _grid[i, col].GemId)
                 {
-                    verticalGems.Add(_grid[row, i]);
+                    verticalGems.Add(_grid[i, col]);
                 }
                 else
                 {
@@ -318,6 +298,25 @@ namespace Games.Match3
                 }
             }
             return verticalGems;
+        }
+
+        public List<Match3Gem> GetMatchHoriz(int row, int col)
+        {
+            var horizontalGems = new List<Match3Gem>();
+            horizontalGems.Add(_grid[row, col]);
+
+            for (var i = col + 1; i < SceneController<Match3GameController>.Instance.Configs.GridConfig.ColumnCount; i++)
+            {
+                if (_grid[row, col].GemId == _grid[row, i].GemId)
+                {
+                    horizontalGems.Add(_grid[row, i]);
+                }
+                else
+                {
+                    return horizontalGems;
+                }
+            }
+            return horizontalGems;
         }
 
         #region possible move
