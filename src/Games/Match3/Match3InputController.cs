@@ -91,16 +91,16 @@ namespace Games.Match3
             // Drag direction is measured from the touch start. The larger axis decides, and the
             // neighbour one step that way becomes the swap target.
             var direction = new Vector2(point.x - _startInputPoint.x, point.y - _startInputPoint.y);
-            Match3Gem tempGem = null;
+            Match3Gem neighbourGem = null;
             if (Mathf.Abs(direction.y) > Mathf.Abs(direction.x))//vertical input
             {
-                tempGem = SceneController<Match3GameController>.Instance.Grid.GetGem((int)(_cachedGem.Row + Mathf.Sign(direction.y)), _cachedGem.Column);
+                neighbourGem = SceneController<Match3GameController>.Instance.Grid.GetGem((int)(_cachedGem.Row + Mathf.Sign(direction.y)), _cachedGem.Column);
             }
             else //horizontal input
             {
-                tempGem = SceneController<Match3GameController>.Instance.Grid.GetGem(_cachedGem.Row, (int)(_cachedGem.Column + Mathf.Sign(direction.x)));
+                neighbourGem = SceneController<Match3GameController>.Instance.Grid.GetGem(_cachedGem.Row, (int)(_cachedGem.Column + Mathf.Sign(direction.x)));
             }
-            TryToSwapGems(_cachedGem, tempGem);
+            TryToSwapGems(_cachedGem, neighbourGem);
         }
 
         private Match3Gem Cast(Vector3 point)
