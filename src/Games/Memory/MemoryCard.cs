@@ -112,12 +112,12 @@ namespace Games.Memory
         private IEnumerator CardDisappearing(Action callback)
         {
             //start disapperaing
-            var em = _starParticles.emission;
-            em.enabled = true;
+            var emission = _starParticles.emission;
+            emission.enabled = true;
             yield return new WaitForSeconds(0.3f);
             _faceSideSrpite.SetAlpha(0, 0.2f);
             yield return new WaitForSeconds(0.2f);
-            em.enabled = false;
+            emission.enabled = false;
             // The card flies toward the shown item and shrinks to zero from 0.35 s into the 0.5 s
             // path.
             _transform.MoveBySpline(SceneController<MemoryGameController>.Instance.ShowedItemWp.position, 0.5f).OnComplete(() =>
