@@ -24,11 +24,11 @@ namespace Games.Music
 
 		public void PlayByRandomInstrument()
 		{
-			var array = Enum.GetValues(typeof(Instruments));
+			var instrumentValues = Enum.GetValues(typeof(Instruments));
 			// Index 1 upward skips None.
-			var result = (Instruments)array.GetValue(UnityEngine.Random.Range(1, array.Length));
+			var randomInstrument = (Instruments)instrumentValues.GetValue(UnityEngine.Random.Range(1, instrumentValues.Length));
 
-			player.PlayManual(playTime, result);
+			player.PlayManual(playTime, randomInstrument);
 		}
 
 		public void Play()

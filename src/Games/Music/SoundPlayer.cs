@@ -102,9 +102,9 @@ namespace Games.Music
 
 			Debug.Log(soundLenght);
 
-			var array = Enum.GetValues(typeof(Instruments));
+			var instrumentValues = Enum.GetValues(typeof(Instruments));
 			// Starts at index 1 to skip None.
-			Instrument = (Instruments)array.GetValue(UnityEngine.Random.Range(1, array.Length));
+			Instrument = (Instruments)instrumentValues.GetValue(UnityEngine.Random.Range(1, instrumentValues.Length));
 		}
 
 		public void StartPlayer(bool isManualPlay = false)
@@ -235,7 +235,7 @@ namespace Games.Music
 
 				// Subtracts the overshoot of the previous wait to stop drift: if 0.5 s was asked
 				// for and 0.52 s passed, the next wait is 0.02 s shorter.
-				yieldTime = ((float)soundNote.Lenght) / division / soundConfig.soundTempo * 60f - (realYieldTime - yieldTime);
+				yieldTime = soundNote.Lenght / division / soundConfig.soundTempo * 60f - (realYieldTime - yieldTime);
 
 				if (manualMode)
 				{
