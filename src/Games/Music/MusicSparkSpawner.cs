@@ -91,7 +91,7 @@ namespace Games.Music
 					// First().
 					Sort();
 
-					SparkControllerFunc(spark);
+					StartSparkMove(spark);
 
 					spawnCount--;
 
@@ -111,7 +111,7 @@ namespace Games.Music
 
 		}
 
-		private void SparkControllerFunc(MusicSparkController spark)
+		private void StartSparkMove(MusicSparkController spark)
 		{
 			// Speed-based: sparkSpeed is units per second, not duration; Update rescales timeScale
 			// to follow the background.
