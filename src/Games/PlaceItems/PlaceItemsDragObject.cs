@@ -118,9 +118,9 @@ namespace Games.PlaceItems
         {
             if (_helpPhantom == null)
             {
-                GameObject go = (GameObject)Instantiate(transform.FindChild("sprite").gameObject);
-                go.transform.SetParent(target.transform);
-                _helpPhantom = go.GetComponent<tk2dSprite>();
+                GameObject phantomObject = Instantiate(transform.FindChild("sprite").gameObject);
+                phantomObject.transform.SetParent(target.transform);
+                _helpPhantom = phantomObject.GetComponent<tk2dSprite>();
             }
 
             _helpPhantom.transform.position = transform.position;
