@@ -13,7 +13,7 @@ namespace Games.Quadrocopter
         [SerializeField] private Transform _bottomWp;
         [SerializeField] private Transform _obj;
         [SerializeField] private Transform _outline;
-        private Collider ux;
+        private Collider _boxCollider;
 
         public int Id { get; private set; }
         public QuadrocopterBoxContentType ContentType
@@ -39,7 +39,7 @@ namespace Games.Quadrocopter
         
         protected override void Start()
         {
-            ux = GetComponent<Collider>();
+            _boxCollider = GetComponent<Collider>();
         }
 
         public void SetId(int id)
@@ -60,7 +60,7 @@ namespace Games.Quadrocopter
 
         public void SetColliderState(bool state)
         {
-            ux.enabled = state;
+            _boxCollider.enabled = state;
         }
     }
 }

@@ -26,10 +26,10 @@ namespace Games.Quadrocopter
         /// </summary>
         public void SetOutlineWp(QuadrocopterBox box)
         {
-            var go = new GameObject("outlineWp");
-            go.transform.SetParent(box.Outline);
-            go.transform.position = box.Wp.position;
-            OutlineWp = go.transform;
+            var outlineWp = new GameObject("outlineWp");
+            outlineWp.transform.SetParent(box.Outline);
+            outlineWp.transform.position = box.Wp.position;
+            OutlineWp = outlineWp.transform;
         }
 
         protected override void ButtonAction()

@@ -100,7 +100,7 @@ namespace Games.Quadrocopter
             
             // Recomputed from the remaining count; with 4 of 6 boxes left, progress is 1 - 4/6 =
             // 0.33.
-            Progress = 1f - (float)_boxes.Count / (float)_startBoxCount;
+            Progress = 1f - (float)_boxes.Count / _startBoxCount;
             if (_boxes.Count == 0)
                 GameOver();
         }

@@ -27,23 +27,23 @@ namespace Games.Quadrocopter
         /// </summary>
         public List<QuadrocopterBox> Init(System.Action callback)
         {
-            List<QuadrocopterBox> res = new List<QuadrocopterBox>();
+            List<QuadrocopterBox> boxes = new List<QuadrocopterBox>();
             foreach (var wp in _boxPatternsWps)
             {
                 // RemoveRandomItem prevents any pattern being used twice, so there must be at
                 // least as many patterns as waypoints.
-                var box = Instantiate(_boxPatterns.RemoveRandomItem());
-                box.transform.SetParent(wp);
-                box.transform.localPosition = Vector3.zero;
-                foreach (var placeBox in box.GetComponent<QuadrocopterBoxPattern>().BoxPlaces)
+                var pattern = Instantiate(_boxPatterns.RemoveRandomItem());
+                pattern.transform.SetParent(wp);
+                pattern.transform.localPosition = Vector3.zero;
+                foreach (var boxPlace in pattern.GetComponent<QuadrocopterBoxPattern>().BoxPlaces)
                 {
-                    var newBox = FillingBoxPlace(placeBox);
+                    var newBox = FillingBoxPlace(boxPlace);
                     if (newBox != null)
-                        res.Add(newBox);
+                        boxes.Add(newBox);
                 }
             }
             StartMovement(callback);
-            return res;
+            return boxes;
         }
 
         private QuadrocopterBox FillingBoxPlace(QuadrocopterBoxPlace boxPlace)
@@ -54,11 +54,11 @@ namespace Games.Quadrocopter
             if (box != null)
             {
                 _content.Remove(box);
-                var go = Instantiate(box.gameObject);
+                var boxCopy = Instantiate(box.gameObject);
                 // The copy is created high above the scene and stays there until a panel positions
                 // it.
-                go.transform.position = new Vector3(0, 20, 0);
-                box = go.GetComponent<QuadrocopterBox>();
+                boxCopy.transform.position = new Vector3(0, 20, 0);
+                box = boxCopy.GetComponent<QuadrocopterBox>();
                 if (box != null)
                 {
                     // The outline waypoint is created before the outline is moved to the slot, so
@@ -74,7 +74,7 @@ namespace Games.Quadrocopter
                 }
                 else
                 {
-                    Destroy(go);
+                    Destroy(boxCopy);
                 }
             }
             return null;
