@@ -84,14 +84,14 @@ namespace Games.Train
             // still adds progress but gives no praise.
             while (brokenObjects.Count > brokenObjectsCount)
             {
-                var obj = brokenObjects.RemoveRandomItem();
-                obj.Repair(true);
+                var brokenObject = brokenObjects.RemoveRandomItem();
+                brokenObject.Repair(true);
             }
 
             while (logObjects.Count > logObjectsCount)
             {
-                var obj = logObjects.RemoveRandomItem();
-                obj.Repair(true);
+                var logObject = logObjects.RemoveRandomItem();
+                logObject.Repair(true);
             }
 
             // Breaking happens after the trimming, so only the kept objects are broken.
