@@ -66,8 +66,7 @@ namespace Games.Vitamin
         private Vector3[] GetVitaminPath()
         {
             // Column order sets the path order, so the columns must be listed in travel order.
-            Vector3[] randomPath = path.Select(obj => obj.GetRandomPoint()).ToArray();
-            return randomPath;
+            return path.Select(obj => obj.GetRandomPoint()).ToArray();
         }
 
         [ContextMenu("Rebuild path")]
