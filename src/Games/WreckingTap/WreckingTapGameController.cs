@@ -28,8 +28,8 @@ namespace Games.WreckingTap
         protected override void OnInitGame()
         {
             // Picks a random room prefab from Resources and puts it under worldParent.
-            List<GameObject> room = Resources.LoadAll<GameObject>(RoomsPath).ToList();
-            GameObject newRoom = GameObject.Instantiate(room.GetRandomItem());
+            List<GameObject> roomPrefabs = Resources.LoadAll<GameObject>(RoomsPath).ToList();
+            GameObject newRoom = GameObject.Instantiate(roomPrefabs.GetRandomItem());
             newRoom.transform.parent = worldParent;
             newRoom.transform.localPosition = Vector3.zero;
             this.room = newRoom.GetComponent<WreckingTapRoomController>();
@@ -85,8 +85,8 @@ namespace Games.WreckingTap
                 if (!spawnPause)
                 {
                     // With every object busy the list is empty and the pick null, so none is shown.
-                    var objs = room.WreckingObjects.FindAll(obj => !obj.InProgress());
-                    WreckingObject wreckingObj = objs.GetRandomItem();
+                    var idleObjects = room.WreckingObjects.FindAll(obj => !obj.InProgress());
+                    WreckingObject wreckingObj = idleObjects.GetRandomItem();
                     if (wreckingObj != null)
                         wreckingObj.Show();
                 }
