@@ -66,7 +66,7 @@ namespace Games
 		{
 			float scaleX = Mathf.Clamp(_tableScaleUnit.x / (tableScale.x * cardScale.x + (tableScale.x + 1f) * _cardOffset.x), 0f, maxTableScale);
 			float scaleY = Mathf.Clamp(_tableScaleUnit.y / (tableScale.y * cardScale.y + (tableScale.y + 1f) * _cardOffset.y), 0f, maxTableScale);
-			// Takes the larger of the two axis ratios, each already clamped to 0..maxTableScale.
+			// Takes the smaller of the two axis ratios, each already clamped to 0..maxTableScale.
 			float scale = ((!(scaleX > scaleY)) ? scaleX : scaleY);
 			base.transform.localScale = new Vector3(scale, scale, base.transform.localScale.z);
 		}

@@ -66,7 +66,7 @@ namespace Games.Faces
 
 
             // Example: a 3x3 table with 2 self copies runs i from 4 to 9, giving 6 more cards, 9
-            // in total. The fillers can repeat the target's own pair.
+            // in total. The fillers never repeat the target's own pair, whose id has left the pool.
             for (int i = level.SelfCopiesCount + 2; i <= Mathf.Max(_cards.Count, level.TableScale.x * level.TableScale.y); i++)
             {
                 var otherFixieId = availableIds.GetRandomItem() * 2;

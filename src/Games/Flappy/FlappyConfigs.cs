@@ -123,7 +123,7 @@ namespace Games.Flappy
 		}
 		
 		/// <summary>
-		/// Presumably the vertical gap between an obstacle pair; nothing shown here reads it.
+		/// The vertical gap between an obstacle pair; FlappyObstacle centres it on its origin.
 		/// </summary>
 		[JsonProperty]
 		private float _obstacleSpacingY;
