@@ -37,10 +37,10 @@ public class CurrencyReceiptAnimation : BaseMonoBehaviour {
         int direction = Random.Range(-1f, 1f) > 0f ? 1 : -1;
         // Halfway point; the y offset of 0.5 to 1 times the half distance, up or down, bends the
         // path.
-        Vector2 halfDistance = (endPoint - transform.position) / 2;
+        Vector2 halfOffset = (endPoint - transform.position) / 2;
 
         return new Vector3[2] {
-           new Vector3(transform.position.x + halfDistance.x, transform.position.y + halfDistance.y + Random.Range(0.5f, 1f) * halfDistance.y * direction, endPoint.z),
+           new Vector3(transform.position.x + halfOffset.x, transform.position.y + halfOffset.y + Random.Range(0.5f, 1f) * halfOffset.y * direction, endPoint.z),
            endPoint
         };
     }

@@ -26,10 +26,10 @@ namespace Games.Quadrocopter
         /// </summary>
         public void SetOutlineWp(QuadrocopterBox box)
         {
-            var outlineWp = new GameObject("outlineWp");
-            outlineWp.transform.SetParent(box.Outline);
-            outlineWp.transform.position = box.Wp.position;
-            OutlineWp = outlineWp.transform;
+            var outlineWpObj = new GameObject("outlineWp");
+            outlineWpObj.transform.SetParent(box.Outline);
+            outlineWpObj.transform.position = box.Wp.position;
+            OutlineWp = outlineWpObj.transform;
         }
 
         protected override void ButtonAction()
